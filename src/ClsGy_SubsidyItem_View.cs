@@ -1,0 +1,114 @@
+using System.Data;
+using System.Windows.Forms;
+using Pub_Class;
+using SQLHelper;
+
+namespace DAL
+{
+    /// <summary>
+    /// View over Gy_SubsidyItem allowances; lookups fill omodel, and the list excludes stopped
+    /// rows.
+    /// </summary>
+    public class ClsGy_SubsidyItem_View : DBUtility.ClsGy_Base_View
+    {
+        public Model.ClsGy_SubsidyItem_Model omodel = new Model.ClsGy_SubsidyItem_Model();
+        private ClsCN oCn = new ClsCN();
+
+        public ClsGy_SubsidyItem_View()
+        {
+            MvarReportTitle = "补贴设置";
+            MvarItemKey = "Gy_SubsidyItem";
+            // The aliases become grid headers; HItemID is kept first so the picker can read it by
+            // position.
+            SQLName = "Select HItemID,HNumber 补贴代码,HName 补贴 from Gy_SubsidyItem where HStopflag=0 Order by HItemID ";
+        }
+
+        /// <summary>
+        /// Only suppresses finalization; this class releases no resources here.
+        /// </summary>
+        public void Dispose()
+        {
+            System.GC.SuppressFinalize(this);
+        }
+        /// <summary>
+        /// 根据内码获取
+        /// </summary>
+        /// <param name="sItemID"></param>
+        /// <returns></returns>
+        public override bool GetInfoByID(long sItemID)
+        {
+            DataSet DS = null;
+            try
+            {
+                // The long key is written as a quoted literal; it cannot contain quotes.
+                DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
+                if (DS.Tables[0].Rows.Count == 0)
+                {
+                    return false;
+                }
+                // False leaves omodel as it was; true means it now holds the first matching row.
+                return GetInfo(DS);
+            }
+            catch (System.Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// 根据编码获取
+        /// </summary>
+        /// <param name="sNumber"></param>
+        /// <returns></returns>
+        public override bool GetInfoByNumber(string sNumber)
+        {
+            DataSet DS = null;
+            try
+            {
+                // Null turns into an empty number, and doubled single quotes keep the value inside
+                // the literal.
+                DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
+                if (DS.Tables[0].Rows.Count == 0)
+                {
+                    return false;
+                }
+                return GetInfo(DS);
+            }
+            catch (System.Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+
+        /// <summary>
+        /// 根据DataSet获取
+        /// </summary>
+        /// <param name="Ds"></param>
+        /// <returns></returns>
+        public override bool GetInfo(DataSet Ds)
+        {
+            try
+            {
+                // Recreated per call, so fields from an earlier item are cleared.
+                omodel = new Model.ClsGy_SubsidyItem_Model();
+                // Only the first row is read; duplicate numbers are not detected.
+                omodel.HItemID = ClsPub.isLong(Ds.Tables[0].Rows[0]["HItemID"]);
+                omodel.HNumber = ClsPub.isStrNull(Ds.Tables[0].Rows[0]["HNumber"]);
+                omodel.HName = ClsPub.isStrNull(Ds.Tables[0].Rows[0]["HName"]);
+                omodel.HShortNumber = ClsPub.isStrNull(Ds.Tables[0].Rows[0]["HShortNumber"]);
+                omodel.HParentID = ClsPub.isLong(Ds.Tables[0].Rows[0]["HParentID"]);
+                omodel.HLevel = ClsPub.isLong(Ds.Tables[0].Rows[0]["HLevel"]);
+                omodel.HEndFlag = ClsPub.isBool(Ds.Tables[0].Rows[0]["HEndFlag"]);
+                omodel.HStopflag = ClsPub.isBool(Ds.Tables[0].Rows[0]["HStopflag"]);
+                omodel.HRemark = ClsPub.isStrNull(Ds.Tables[0].Rows[0]["HRemark"]);
+                omodel.HHelpCode = ClsPub.isStrNull(Ds.Tables[0].Rows[0]["HHelpCode"]);
+                return true;
+            }
+            catch (System.Exception ex)
+            {
+                throw ex;
+            }
+        }
+    }
+}

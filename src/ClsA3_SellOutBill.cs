@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Pub_Class;
 using Pub_Control;
 using Model;
-using Pub_Class.Convert;
 using DBUtility;
 using System.Windows.Forms;
 using System.Data;

@@ -1,7 +1,6 @@
 using SQLHelper;//数据访问
 using Pub_Class;//公共类,里面有公共的提示信息
 using Pub_Control;
-using Pub_Report;
 using DBUtility;
 using Model;
 using DAL;

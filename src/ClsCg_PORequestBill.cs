@@ -6,6 +6,7 @@ using System.Data;
 using DBUtility;
 using Pub_Class;
 using Model;
+using SQLHelper;
 
 namespace DAL
 {

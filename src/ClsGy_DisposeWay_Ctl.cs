@@ -4,7 +4,6 @@ using System.Data;
 using SQLHelper;//数据访问
 using Pub_Class;//公共类,里面有公共的提示信息
 using Pub_Control;
-using Pub_Report;
 using DBUtility;
 using Model;
 

@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using Pub_Class;
 using DBUtility;
+using SQLHelper;
 
 namespace DAL
 {

@@ -5,6 +5,7 @@ using Pub_Control;
 using Pub_Class;
 using SQLHelper;
 using Model;
+using DBUtility;
 
 namespace DAL
 {

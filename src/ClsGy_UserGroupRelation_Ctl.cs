@@ -7,6 +7,7 @@ using SQLHelper ;
 using Pub_Class ;
 
 using Model ;
+using DBUtility;
 
 namespace DAL
 {

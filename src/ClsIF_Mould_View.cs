@@ -4,7 +4,6 @@ using System.Data;
 using SQLHelper;
 using Pub_Class;
 using Pub_Control;
-using Pub_Report;
 using DBUtility;
 using Model;
 

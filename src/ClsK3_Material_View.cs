@@ -97,7 +97,7 @@ namespace DAL
                 oHelps.txtFindInfo.Text = this.WherePart;
                 oHelps.grdShow.RowTemplate.Height = 20;
                 oHelps.ShowDialog();
-                if (oHelps.OKTag == ClsPub.Enum_OKTag.Sure)
+                if (oHelps.OKTag == ClsPub.Enum_OKTag.OK)
                 {
                     this.omodel.HItemID = ClsPub.isLong(oHelps.grdShow.Rows[oHelps.grdShow.CurrentRow.Index].Cells[0].Value);
                     this.omodel.HNumber = ClsPub.isStrNull(oHelps.grdShow.Rows[oHelps.grdShow.CurrentRow.Index].Cells[1].Value);

@@ -3,6 +3,7 @@ using System.Windows.Forms ;
 using SQLHelper ;
 using Pub_Class ;
 using Model ;
+using DBUtility;
 
 namespace DAL
 {

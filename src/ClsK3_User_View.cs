@@ -5,7 +5,6 @@ using SQLHelper;//数据访问
 using Pub_Class;
 
 using Pub_Control;
-using Pub_Report;
 using DBUtility;
 using Model;
 

@@ -135,7 +135,7 @@ namespace DAL
                 long UserId = 0;
                 // The biller is looked up by the current user name. If no match is found, the
                 // fixed ID 16394 is used instead.
-                DataSet dt = oK3Cn.RunProcReturn("select top 1 fuserid from t_User where fname='" + SqlText(ClsPub.CurUserName) + "'", "t_User");
+                DataSet dt = oCnK3.RunProcReturn("select top 1 fuserid from t_User where fname='" + SqlText(ClsPub.CurUserName) + "'", "t_User");
                 if (dt.Tables[0].Rows.Count > 0)
                 {
                     UserId = ClsPub.isLong(dt.Tables[0].Rows[0][0]);
@@ -333,7 +333,7 @@ namespace DAL
                 string sSqlString = "";
                 // When adding, any bill of this type with the same number counts as a duplicate.
                 // When modifying, the bill itself is excluded by its key.
-                if (oBillStatus == ClsPub.Enum_BillStatus.oAdd)
+                if (oBillStatus == ClsPub.Enum_BillStatus.eBillStatus_Add)
                 {//增加
                     sSqlString = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + SqlText(sBillNo) + "'";
                 }

@@ -51,10 +51,10 @@ namespace DAL
             try
             {
 
-                // The biller is resolved from the login name on the oK3Cn connection, before the
+                // The biller is resolved from the login name on the oCnK3 connection, before the
                 // transaction on oCnK3 begins. Quotes are doubled so a name containing an
                 // apostrophe still makes a valid literal.
-                DataSet DS = ((ClsSqlHelper)oK3Cn).RunProcReturn("select top 1 fuserid from t_User where fname='" + (ClsPub.CurUserName ?? "").Replace("'", "''") + "'", "t_User");
+                DataSet DS = ((ClsSqlHelper)oCnK3).RunProcReturn("select top 1 fuserid from t_User where fname='" + (ClsPub.CurUserName ?? "").Replace("'", "''") + "'", "t_User");
                 if (DS.Tables[0].Rows.Count > 0)
                 {
                     omodel.HBillerID = ClsPub.isLong(DS.Tables[0].Rows[0][0]);
@@ -121,7 +121,7 @@ namespace DAL
                 
                 // The biller lookup works the same way as in ModifyBill, including the fixed
                 // fallback id when the login name is not found.
-                DataSet DS = ((ClsSqlHelper)oK3Cn).RunProcReturn("select top 1 fuserid from t_User where fname='" + (ClsPub.CurUserName ?? "").Replace("'", "''") + "'", "t_User");
+                DataSet DS = ((ClsSqlHelper)oCnK3).RunProcReturn("select top 1 fuserid from t_User where fname='" + (ClsPub.CurUserName ?? "").Replace("'", "''") + "'", "t_User");
                 if (DS.Tables[0].Rows.Count > 0)
                 {
                     omodel.HBillerID = ClsPub.isLong(DS.Tables[0].Rows[0][0]);
@@ -282,7 +282,7 @@ namespace DAL
                 string sSQL = "";
                 // When adding a bill, any row with the same number counts as a duplicate. In other
                 // modes the bill's own row is excluded through lngBillKey.
-                if (oBillStatus == ClsPub.Enum_BillStatus.BillAdd)
+                if (oBillStatus == ClsPub.Enum_BillStatus.eBillStatus_Add)
                 {
                     sSQL = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + (sBillNo ?? "").Replace("'", "''") + "'";
                 }

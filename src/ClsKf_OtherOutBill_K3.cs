@@ -305,7 +305,7 @@ namespace DAL
                  sSql = "";
                 // In add mode any bill with this number counts. In edit mode the bill being edited
                 // (lngBillKey) is excluded, so saving it under its own number is not a clash.
-                if (oBillStatus ==ClsPub.Enum_BillStatus.AddNew )
+                if (oBillStatus ==ClsPub.Enum_BillStatus.eBillStatus_Add )
                  {
                      //新增模式下
                      sSql = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + SqlText(sBillNo) + "'";

@@ -64,7 +64,7 @@ namespace DAL
 
                 // Looks up the current user's ID by login name. If no user matches, the fixed
                 // fallback ID below is stored as the biller.
-                ods = oK3Cn.RunProcReturn("select top 1 fuserid from t_User where fname='" + SqlText(ClsPub.CurUserName) + "'", "t_User");
+                ods = oCnK3.RunProcReturn("select top 1 fuserid from t_User where fname='" + SqlText(ClsPub.CurUserName) + "'", "t_User");
                 if (ods.Tables[0].Rows.Count != 0)
                     omodel.HBillerID = ClsPub.isLong(ods.Tables[0].Rows[0][0]);
                 else
@@ -72,7 +72,7 @@ namespace DAL
 
                 omodel.HBillType = BillType;
 
-                // The biller lookup above runs on oK3Cn, outside this transaction. Everything from
+                // The biller lookup above runs on oCnK3, outside this transaction. Everything from
                 // here to Commit runs on oCnK3 and is rolled back together.
                 oCnK3.BeginTran();
                 omodel.HInterID = lngBillKey;
@@ -128,7 +128,7 @@ namespace DAL
             {
                 sourcebilltype = "";
 
-                ods=oK3Cn.RunProcReturn("select top 1 fuserid from t_User where fname='"+SqlText(ClsPub.CurUserName)+"'","t_User");
+                ods=oCnK3.RunProcReturn("select top 1 fuserid from t_User where fname='"+SqlText(ClsPub.CurUserName)+"'","t_User");
                 if (ods.Tables[0].Rows.Count != 0)
                     omodel.HBillerID = ClsPub.isLong(ods.Tables[0].Rows[0][0]);
                 else
@@ -324,7 +324,7 @@ namespace DAL
                // A new bill has no row of its own yet, so any match counts as a duplicate. An
                // existing bill leaves its own FInterID out of the check so it is not matched
                // against itself.
-               if (oBillStatus == ClsPub.Enum_BillStatus.New)
+               if (oBillStatus == ClsPub.Enum_BillStatus.eBillStatus_Add)
                    sSQL = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "'";
                else
                 sSQL = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();

@@ -7,6 +7,7 @@ using Model;
 using Pub_Control;
 using Pub_Class;
 using SQLHelper;
+using DBUtility;
 namespace DAL
 {
     /// <summary>
@@ -250,7 +251,7 @@ namespace DAL
                 SqlStr = "";
                 // A new bill may not reuse any existing number of this type; an edited bill
                 // excludes its own id so keeping its current number is not counted as a duplicate.
-                if (oBillStatus == ClsPub.Enum_BillStatus.Bill_Add)
+                if (oBillStatus == ClsPub.Enum_BillStatus.eBillStatus_Add)
                 {
                     SqlStr = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + EscapeSql(sBillNo) + "'";
                 }

@@ -5,6 +5,7 @@ using Model;
 using Pub_Control;
 using System.Data;
 using Pub_Class;
+using DBUtility;
 
 namespace DAL
 {

@@ -15,6 +15,7 @@ namespace DAL
     public class ClsSc_ICMOBill_K3 : ClsXt_BaseBill
     {
         public ClsSc_ICMOBillMain_K3 omodel = new ClsSc_ICMOBillMain_K3();
+        public SQLHelper.ClsCNK3 oCnK3 = new SQLHelper.ClsCNK3();
 
         public ClsSc_ICMOBill_K3()
         {

@@ -8,6 +8,7 @@ using DBUtility;
 using Pub_Class;
 using Pub_Control;
 using Model;
+using SQLHelper;
 
 namespace DAL
 {

@@ -19,6 +19,7 @@ namespace DAL
         /// Entry lines of the change order; refilled by ShowBill on every successful load.
         /// </summary>
         public List<ClsSc_PPBomChangeSub_K3> DetailColl = new List<ClsSc_PPBomChangeSub_K3>();
+        public SQLHelper.ClsCNK3 oCnK3 = new SQLHelper.ClsCNK3();
 
         /// <summary>
         /// MvarItemKey doubles as the FClassTypeID value that IsExistBillNo filters on, so changing
@@ -170,7 +171,7 @@ namespace DAL
             {
                 // The user is looked up by name before the transaction starts; if no row matches,
                 // the fixed ID 16394 is used instead.
-                DataSet Ods_AuditorTmp = oK3Cn.RunProcReturn("select top 1 fuserid from t_User where fname='" + SqlText(ClsPub.CurUserName) + "'", "t_User");
+                DataSet Ods_AuditorTmp = oCnK3.RunProcReturn("select top 1 fuserid from t_User where fname='" + SqlText(ClsPub.CurUserName) + "'", "t_User");
                 if (Ods_AuditorTmp.Tables[0].Rows.Count != 0)
                 {
                     // The ID goes into FBillerID on the model but is written to FCheckerID in the
@@ -211,7 +212,7 @@ namespace DAL
             {
                 // Reverse audit is refused once any entry carries FChangeFlag '1'. The check runs
                 // outside the transaction.
-                DataSet ods = oK3Cn.RunProcReturn("select top 1 FID from PPBomChangeEntry where FChangeFlag='1' and FID="+lngBillKey.ToString(), "PPBomChangeEntry");
+                DataSet ods = oCnK3.RunProcReturn("select top 1 FID from PPBomChangeEntry where FChangeFlag='1' and FID="+lngBillKey.ToString(), "PPBomChangeEntry");
                 if (ods.Tables[0].Rows.Count >= 1)
                 {
                     sReturn = "单据已变更,反审核单据失败！";
@@ -240,8 +241,8 @@ namespace DAL
             {
                 // Both lookups run before the transaction. The already-changed check stops the
                 // change from being applied twice to the same bill.
-                DataSet Ods_AuditorTmp = oK3Cn.RunProcReturn("select top 1 fuserid from t_User where fname='" + SqlText(ClsPub.CurUserName) + "'", "t_User");
-                DataSet ods = oK3Cn.RunProcReturn("select top 1 FID from PPBomChangeEntry where FChangeFlag='1' and FID=" + lngBillKey.ToString(), "PPBomChangeEntry");
+                DataSet Ods_AuditorTmp = oCnK3.RunProcReturn("select top 1 fuserid from t_User where fname='" + SqlText(ClsPub.CurUserName) + "'", "t_User");
+                DataSet ods = oCnK3.RunProcReturn("select top 1 FID from PPBomChangeEntry where FChangeFlag='1' and FID=" + lngBillKey.ToString(), "PPBomChangeEntry");
                 if (ods.Tables[0].Rows.Count >= 1)
                 {
                     sReturn = "单据已变更,变更失败！";

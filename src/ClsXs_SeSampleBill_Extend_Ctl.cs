@@ -5,6 +5,7 @@ using Pub_Class;
 using System.Windows.Forms ;
 using DBUtility;
 using SQLHelper ;
+using Model;
 namespace DAL
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using Pub_Class;
+using SQLHelper;
 namespace DAL
 {
 	/// <summary>

@@ -1,3 +1,4 @@
+using DBUtility;
 namespace DAL
 {
 	public class Cls_S_Cg_POInStockBackBill: Cls_S_Xt_BaseBill

@@ -3,6 +3,7 @@ using SQLHelper;//数据访问
 using Pub_Class;
 
 using Model;
+using DBUtility;
 
 namespace DAL
 {

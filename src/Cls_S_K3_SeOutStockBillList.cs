@@ -1,5 +1,6 @@
 using SQLHelper;
 using Pub_Class;
+using DBUtility;
 
 namespace DAL
 {

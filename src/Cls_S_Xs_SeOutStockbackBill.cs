@@ -1,3 +1,4 @@
+using DBUtility;
 namespace DAL
 {
     /// <summary>

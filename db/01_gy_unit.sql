@@ -1,7 +1,7 @@
 -- 计量单位
 USE hdb;
 
-CREATE TABLE Gy_Unit (
+CREATE OR REPLACE TABLE Gy_Unit (
   HItemID bigint NOT NULL AUTO_INCREMENT PRIMARY KEY,
   HNumber varchar(50) NOT NULL DEFAULT '',
   HName varchar(100) NOT NULL DEFAULT '',

@@ -1,0 +1,19 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    /// 部门设置
+    /// </summary>
+    public class ClsA3_Department_Model
+    {
+        public long HItemID;
+        public string HNumber;
+        public string HName;
+        public bool HStopflag;
+        public string HRemark;
+
+        public ClsA3_Department_Model()
+        { }
+    }
+}

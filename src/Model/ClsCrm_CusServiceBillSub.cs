@@ -1,0 +1,13 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    /// 服务记录单表体
+    /// </summary>
+    public class ClsCrm_CusServiceBillSub
+    {
+        public ClsCrm_CusServiceBillSub()
+        { }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    /// 客户满意度调查单表头
+    /// </summary>
+    public class ClsCrm_CusServiceSurveyBillMain
+    {
+        public long HYear;
+        public long HPeriod;
+        public string HBillType;
+        public string HBillSubType;
+        public long HInterID;
+        public DateTime HDate;
+        public string HBillNo;
+        public int HBillStatus;
+        public long HCheckItemNowID;
+        public long HCheckItemNextID;
+        public long HCheckFlowID;
+        public string HRemark;
+        public string HBackDate;
+        public string HBacker;
+        public string HCheckDate;
+        public string HChecker;
+        public string HMaker;
+        public string HMakeDate;
+        public string HUpDateDate;
+        public string HUpDater;
+        public string HCloseDate;
+        public string HCloseMan;
+        public bool HCloseType;
+        public string HDeleteDate;
+        public string HDeleteMan;
+        public long HEmpID;
+        public long HDeptID;
+        public string HSurveyNote;
+        public long HSumMark;
+        public long HMaxMark;
+        public long HMinMark;
+        public long HAvgMark;
+        public long HSumQuestion;
+        public long HUsequestion;
+
+        public ClsCrm_CusServiceSurveyBillMain()
+        { }
+    }
+}

@@ -1,0 +1,16 @@
+using DBUtility;
+
+namespace Model
+{
+    /// <summary>
+    /// 故障类别设置
+    /// </summary>
+    public class ClsGy_ConkType_Model : ClsGy_Base_Model
+    {
+        /// <summary>
+        /// All fields come from ClsGy_Base_Model; this class adds nothing to them.
+        /// </summary>
+        public ClsGy_ConkType_Model()
+        { }
+    }
+}

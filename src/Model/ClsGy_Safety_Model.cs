@@ -1,0 +1,16 @@
+using DBUtility;
+
+namespace Model
+{
+    /// <summary>
+    /// 安全项目设置
+    /// </summary>
+    public class ClsGy_Safety_Model : ClsGy_Base_Model
+    {
+        /// <summary>
+        /// All fields come from ClsGy_Base_Model; this class adds nothing to them.
+        /// </summary>
+        public ClsGy_Safety_Model()
+        { }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    /// 离职申请表体
+    /// </summary>
+    public class ClsHR_EmpDimissionBillSub
+    {
+        public long HInterID;
+        public long HEntryID;
+        public long HSourceInterID;
+        public long HSourceEntryID;
+        public string HSourceBillType;
+        public string HSourceBillNo;
+        public double HRelationQty;
+        public double HRelationMoney;
+        public string HCloseMan;
+        public bool HCloseType;
+        public DateTime HEntryCloseDate;
+        public string HRemark;
+
+        public ClsHR_EmpDimissionBillSub()
+        { }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    /// 月度人均产值表表头
+    /// </summary>
+    public class ClsXs_MonthAvgValueBillMain
+    {
+        public long HYear;
+        public long HPeriod;
+        public string HBillType;
+        public string HBillSubType;
+        public long HInterID;
+        public DateTime HDate;
+        public string HBillNo;
+        public int HBillStatus;
+        public long HCheckItemNowID;
+        public long HCheckItemNextID;
+        public long HCheckFlowID;
+        public string HRemark;
+        public string HBackDate;
+        public string HBacker;
+        public string HCheckDate;
+        public string HChecker;
+        public string HMaker;
+        public string HMakeDate;
+        public string HUpDateDate;
+        public string HUpDater;
+        public string HCloseDate;
+        public string HCloseMan;
+        public bool HCloseType;
+        public string HDeleteDate;
+        public string HDeleteMan;
+        public string HExplanation;
+        public string HInnerBillNo;
+        public double HQty;
+        public double HRate;
+
+        public ClsXs_MonthAvgValueBillMain()
+        { }
+    }
+}

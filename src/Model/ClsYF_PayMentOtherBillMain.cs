@@ -1,0 +1,48 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    /// 其他应付单表头
+    /// </summary>
+    public class ClsYF_PayMentOtherBillMain
+    {
+        public long HYear;
+        public long HPeriod;
+        public string HBillType;
+        public string HBillSubType;
+        public long HInterID;
+        public DateTime HDate;
+        public string HBillNo;
+        public int HBillStatus;
+        public long HCheckItemNowID;
+        public long HCheckItemNextID;
+        public long HCheckFlowID;
+        public string HRemark;
+        public string HBackDate;
+        public string HBacker;
+        public string HCheckDate;
+        public string HChecker;
+        public string HMaker;
+        public string HMakeDate;
+        public string HUpDateDate;
+        public string HUpDater;
+        public string HCloseDate;
+        public string HCloseMan;
+        public bool HCloseType;
+        public string HDeleteDate;
+        public string HDeleteMan;
+        public DateTime HAccDate;
+        public long HSupID;
+        public long HCurID;
+        public Single HExRate;
+        public long HDeptID;
+        public long HEmpID;
+        public double HSumMoney;
+        public string HExplanation;
+        public string HInnerBillNo;
+
+        public ClsYF_PayMentOtherBillMain()
+        { }
+    }
+}

@@ -63,9 +63,9 @@ namespace DAL
 
                 // Booleans are written as 1 or 0. Money and pay are written with ToString(), so
                 // they follow the current culture's number format.
-                oCn.RunProc("Insert into " + MvarItemKey + "  (HNumber,HName,HHelpCode,HShortNumber,HParentID,HLevel,HEndFlag,HStopflag,HRemark,HMadeMoney,HStdPay)  " + "Values('" + SqlText(oModel.HNumber) + "','" + SqlText(oModel.HName) + "','" + SqlText(oModel.HHelpCode) + "','" + SqlText(oModel.HShortNumber) + "'," + oModel.HParentID.ToString() + "," + oModel.HLevel.ToString() + "," + Convert.ToString(oModel.HEndFlag ? 1 : 0) + "," + Convert.ToString(oModel.HStopflag ? 1 : 0) + ",'" + SqlText(oModel.HRemark) + "'," + oModel.HMadeMoney.ToString() + "," + oModel.HStdPay.ToString() + ")", out ClsPub.sExeReturnInfo);
+                oCn.RunProc("Insert into " + MvarItemKey + "  (HNumber,HName,HHelpCode,HShortNumber,HParentID,HLevel,HEndFlag,HStopflag,HRemark,HMadeMoney,HStdPay)  " + "Values('" + SqlText(oModel.HNumber) + "','" + SqlText(oModel.HName) + "','" + SqlText(oModel.HHelpCode) + "','" + SqlText(oModel.HShortNumber) + "'," + oModel.HParentID.ToString() + "," + oModel.HLevel.ToString() + "," + Convert.ToString(oModel.HEndFlag ? 1 : 0) + "," + Convert.ToString(oModel.HStopflag ? 1 : 0) + ",'" + SqlText(oModel.HRemark) + "'," + oModel.HMadeMoney.ToString() + "," + oModel.HStdPay.ToString() + ")", ref ClsPub.sExeReturnInfo);
                 //更新HEndFlag:
-                oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID, out ClsPub.sExeReturnInfo);
+                oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID, ref ClsPub.sExeReturnInfo);
                 // The parent row now has a child, so the parent's end (leaf) flag was cleared
                 // before this commit. If no row has HParentID as its ID, that update changes
                 // nothing.
@@ -97,13 +97,13 @@ namespace DAL
                 // from oModel. Only the row with sItemID is changed.
                 oCn.RunProc("Update " + MvarItemKey + " set  HNumber='" + SqlText(oModel.HNumber) + "',HName='" + SqlText(oModel.HName) + "',HShortNumber='" + SqlText(oModel.HShortNumber) + "',HHelpCode='" + SqlText(oModel.HHelpCode) + "',HLevel=" + oModel.HLevel.ToString() + ",HParentID=" + oModel.HParentID.ToString() + ",HEndflag=" + Convert.ToString(oModel.HEndFlag ? 1 : 0) + ",HStopflag=" + Convert.ToString(oModel.HStopflag ? 1 : 0)
                              + ",HMadeMoney=" + oModel.HMadeMoney.ToString() + ",HStdPay=" + oModel.HStdPay.ToString()
-                             + ",HRemark= '" + SqlText(oModel.HRemark) + "' Where HItemID=" + sItemID, out ClsPub.sExeReturnInfo);
+                             + ",HRemark= '" + SqlText(oModel.HRemark) + "' Where HItemID=" + sItemID, ref ClsPub.sExeReturnInfo);
 
                 //更新关联字段
-                oCn.RunProc("exec h_p_Gy_UpdateNumber '" + MvarItemKey + "','" + SqlText(oModel.HNumber) + ".','" + SqlText(this.HOldNumber) + ".'", out ClsPub.sExeReturnInfo);
+                oCn.RunProc("exec h_p_Gy_UpdateNumber '" + MvarItemKey + "','" + SqlText(oModel.HNumber) + ".','" + SqlText(this.HOldNumber) + ".'", ref ClsPub.sExeReturnInfo);
 
                 //更新HEndFlag:
-                oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID, out ClsPub.sExeReturnInfo);
+                oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID, ref ClsPub.sExeReturnInfo);
                 // The row update, the code rename in references, and the parent-flag clear all
                 // commit or roll back together.
                 oCn.Commit();
@@ -126,7 +126,7 @@ namespace DAL
             try
             {
                 // Stopped rows are ignored, so a code used only by stopped records counts as free.
-                DataSet oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HStopflag=0 and HNumber='" + SqlText(sCode) + "' and HItemID<>" + sItemID, MvarItemKey, out ClsPub.sExeReturnInfo);
+                DataSet oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HStopflag=0 and HNumber='" + SqlText(sCode) + "' and HItemID<>" + sItemID, MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (oDs.Tables[0].Rows.Count == 0)
                 {
                     return false;

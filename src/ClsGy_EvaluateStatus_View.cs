@@ -60,7 +60,7 @@ namespace DAL
             {
                 // The numeric ID needs no quote escaping, because a long's text never contains a
                 // quote.
-                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 // Returns false on no match and leaves omodel as it was.
                 if (oDs.Tables[0].Rows.Count == 0) return false;
                 return GetInfo(oDs);
@@ -82,7 +82,7 @@ namespace DAL
             try
             {
                 // Null becomes an empty code. Single quotes are doubled, so E'1 becomes E''1.
-                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (oDs.Tables[0].Rows.Count == 0) return false;
                 return GetInfo(oDs);
             }

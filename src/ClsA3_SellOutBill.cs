@@ -83,8 +83,8 @@ namespace DAL
                 this.omodel.HCheckerID = ClsPub.isLong(ODs.Tables[0].Rows[0]["HCheckerID"]);
                 this.omodel.HInnerBillNo = ClsPub.isStrNull(ODs.Tables[0].Rows[0]["内部编号"]);
 
-                // The check-extend table is looked up by HBillNo using the same HMainID key value.
-                ODs = oCn.RunProcReturn("Select top 1 * from A3_SellOutBill_CheckExtend Where HBillNo='" + sBillKey + "'", "A3_SellOutBill_CheckExtend");
+                // The check-extend table is looked up by the bill's number.
+                ODs = oCn.RunProcReturn("Select top 1 * from A3_SellOutBill_CheckExtend Where HBillNo='" + this.omodel.HBillNo.Replace("'", "''") + "'", "A3_SellOutBill_CheckExtend");
                 if (ODs.Tables[0].Rows.Count != 0)
                 {
                     this.omodel.HCheckerID = ClsPub.isLong(ODs.Tables[0].Rows[0]["HItemID"]);

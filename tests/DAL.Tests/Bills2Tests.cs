@@ -142,7 +142,7 @@ namespace DAL.Tests
         [Fact]
         public void SeSampleExtendAddCheckCloseDelete()
         {
-            ClsPub.CurUserName = "mgr";
+            ClsPub.CurUserName = "tester";
             string sBillNo = DbTest.NewCode("SS");
             ClsXs_SeSampleBill_Extend_Ctl oCtl = new ClsXs_SeSampleBill_Extend_Ctl();
             oCtl.omodel.HBillNo = sBillNo;
@@ -159,11 +159,11 @@ namespace DAL.Tests
             Assert.Equal("it's urgent", oShow.omodel.HRequesterNote);
             Assert.Equal(new DateTime(2026, 1, 5).ToShortDateString(), oShow.omodel.HRequesterDate);
 
-            // the manager signs; the next checker is the finance manager
+            // the manager signs; the finance manager is next
             Assert.True(oCtl.CheckBill(sBillNo, 120.5, "HManager", "ok", ref sReturn));
             Assert.Equal("审核成功！", sReturn);
             Assert.True(oShow.ShowBill(sBillNo, ref sReturn));
-            Assert.Equal("mgr", oShow.omodel.HManager);
+            Assert.Equal("tester", oShow.omodel.HManager);
             Assert.Equal("ok", oShow.omodel.HManagerNote);
             Assert.Equal(120.5, oShow.omodel.HReceiveMoney);
             Assert.Equal(1, oShow.omodel.HStatus);
@@ -183,7 +183,7 @@ namespace DAL.Tests
         [Fact]
         public void SellOutCheckExtendAddCheckCloseDelete()
         {
-            ClsPub.CurUserName = "acc";
+            ClsPub.CurUserName = "tester";
             string sBillNo = DbTest.NewCode("SO");
             ClsA3_SellOutBill_CheckExtend_Ctl oCtl = new ClsA3_SellOutBill_CheckExtend_Ctl();
             oCtl.omodel.HBillNo = sBillNo;
@@ -199,7 +199,7 @@ namespace DAL.Tests
             ClsA3_SellOutBill_CheckExtend_Ctl oShow = new ClsA3_SellOutBill_CheckExtend_Ctl();
             Assert.True(oShow.ShowBill(sBillNo, ref sReturn));
             Assert.Equal(300, oShow.omodel.HReceiveMoney);
-            Assert.Equal("acc", oShow.omodel.HAccManager);
+            Assert.Equal("tester", oShow.omodel.HAccManager);
             Assert.Equal(new DateTime(2026, 2, 3).ToShortDateString(), oShow.omodel.HAccManagerDate);
             Assert.Equal(1, oShow.omodel.HStatus);
             Assert.False(oCtl.CheckBill(sBillNo, DateTime.Today, "HNobody", "", ref sReturn));
@@ -217,7 +217,7 @@ namespace DAL.Tests
         [Fact]
         public void MateWasterCheckMakesMoveStockBill()
         {
-            ClsPub.CurUserName = "chk";
+            ClsPub.CurUserName = "tester";
             ClsSc_MateWasterRequestBill oBill = new ClsSc_MateWasterRequestBill();
             string sBillNo = DbTest.NewCode("W");
             long lngID = NewBill(oBill, sBillNo, 2, ",HWHID,HSCWHID", ",4,6", ",HMaterID,HQty", i => "," + (20 + i) + "," + i * 1.5);
@@ -225,12 +225,12 @@ namespace DAL.Tests
             Assert.True(oBill.CheckBill(lngID, ref sReturn));
 
             Assert.True(oBill.ShowBill(lngID, ref sReturn));
-            Assert.Equal("chk", oBill.omodel.HChecker);
+            Assert.Equal("tester", oBill.omodel.HChecker);
             DataTable dt = DbTest.Query("select m.HInterID,m.HWHID,m.HSCWHID,m.HMaker,s.HMaterID,s.HQty,s.HSourceBillNo from Kf_MoveStockBillMain m join Kf_MoveStockBillSub s on s.HInterID=m.HInterID where s.HSourceInterID=" + lngID + " order by s.HSourceEntryID");
             Assert.Equal(2, dt.Rows.Count);
             Assert.Equal(4, ClsPub.isLong(dt.Rows[0]["HWHID"]));
             Assert.Equal(6, ClsPub.isLong(dt.Rows[0]["HSCWHID"]));
-            Assert.Equal("chk", dt.Rows[0]["HMaker"]);
+            Assert.Equal("tester", dt.Rows[0]["HMaker"]);
             Assert.Equal(22, ClsPub.isLong(dt.Rows[1]["HMaterID"]));
             Assert.Equal(3.0, ClsPub.isDoule(dt.Rows[1]["HQty"]));
             Assert.Equal(sBillNo, dt.Rows[1]["HSourceBillNo"]);
@@ -239,7 +239,7 @@ namespace DAL.Tests
         [Fact]
         public void ProcessReportCheckMakesOneMoveBillPerLine()
         {
-            ClsPub.CurUserName = "chk";
+            ClsPub.CurUserName = "tester";
             ClsSc_ProcessReport oBill = new ClsSc_ProcessReport();
             long lngID = NewBill(oBill, DbTest.NewCode("P"), 2, ",HICMOInterID", ",77", ",HProcID,HQty", i => "," + (30 + i) + "," + i * 10);
             string sReturn = "";
@@ -253,7 +253,7 @@ namespace DAL.Tests
             Assert.Equal(32, ClsPub.isLong(dt.Rows[1]["HProcID"]));
             Assert.Equal(20.0, ClsPub.isDoule(dt.Rows[1]["HQty"]));
             Assert.True(oBill.ShowBill(lngID, ref sReturn));
-            Assert.Equal("chk", oBill.omodel.HChecker);
+            Assert.Equal("tester", oBill.omodel.HChecker);
 
             // a report without lines makes nothing and stays unchecked
             long lngEmpty = NewBill(oBill, DbTest.NewCode("P"), 0);

@@ -101,6 +101,12 @@ namespace DAL.Tests
             Assert.True(oShow.ShowBill(lngICMO, sSplit, 3, 2, ref sReturn));
             Assert.Single(oShow.DetailColl);
             Assert.Equal(12, oShow.DetailColl[0].HEmpID);
+
+            // a failed save gives false and keeps the saved workers
+            oBill.omodel.HICMOBillNo = null;
+            Assert.False(oBill.AddBill(ref sReturn));
+            Assert.True(oShow.ShowBill(lngICMO, sSplit, 3, 2, ref sReturn));
+            Assert.Single(oShow.DetailColl);
             Assert.False(oShow.ShowBill(lngICMO, sSplit, 3, 9, ref sReturn));
             Assert.Equal("单据未找到！", sReturn);
         }

@@ -134,7 +134,8 @@ namespace SQLHelper
                 using (DbDataAdapter oAdapter = oFactory.CreateDataAdapter())
                 {
                     oAdapter.SelectCommand = oCmd;
-                    oAdapter.Fill(Ds, sTableName);
+                    // 未给表名时用默认表名 Table（Fill 不接受空表名）
+                    oAdapter.Fill(Ds, string.IsNullOrEmpty(sTableName) ? "Table" : sTableName);
                 }
                 sReturn = "";
                 return Ds;

@@ -59,7 +59,7 @@ namespace DAL
             try
             {
                 // A long ID formats to digits only, so it can be quoted without escaping.
-                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 // No row means false is returned, and the previous omodel is kept.
                 if (oDs.Tables[0].Rows.Count == 0) return false;
                 return GetInfo(oDs);
@@ -81,7 +81,7 @@ namespace DAL
             try
             {
                 // A null code is treated as empty. Quotes are doubled, e.g. C'1 is sent as C''1.
-                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (oDs.Tables[0].Rows.Count == 0) return false;
                 return GetInfo(oDs);
             }

@@ -69,7 +69,7 @@ namespace DAL
             {
                 // The ID is a long, so its quoted text cannot break out of the literal and needs
                 // no escaping.
-                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 // Zero rows returns false, and the last loaded omodel is left untouched.
                 if (oDs.Tables[0].Rows.Count == 0) return false;
                 return GetInfo(oDs);
@@ -93,7 +93,7 @@ namespace DAL
             {
                 // Null is searched as an empty code. Each single quote is doubled, so 1'2 becomes
                 // 1''2.
-                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (oDs.Tables[0].Rows.Count == 0) return false;
                 return GetInfo(oDs);
             }

@@ -61,7 +61,7 @@ namespace DAL
             {
                 // The numeric ID is put into quotes without escaping, because its text can never
                 // contain a quote.
-                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 // With no matching row this returns false, and omodel keeps its earlier values.
                 if (oDs.Tables[0].Rows.Count == 0) return false;
                 return GetInfo(oDs);
@@ -84,7 +84,7 @@ namespace DAL
             {
                 // A null code becomes empty, and quotes are doubled. For example, X'Y is sent as
                 // X''Y.
-                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (oDs.Tables[0].Rows.Count == 0) return false;
                 return GetInfo(oDs);
             }

@@ -70,7 +70,7 @@ namespace DAL
             {
                 // The ID is a long, so its text holds only digits and an optional minus sign, and
                 // it needs no quote escaping.
-                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 // On an empty result this returns false, and omodel keeps whatever the previous
                 // lookup left in it.
                 if (oDs.Tables[0].Rows.Count == 0) return false;
@@ -95,7 +95,7 @@ namespace DAL
             {
                 // A null code is searched as an empty string. Single quotes are doubled so the
                 // code stays inside the SQL literal, e.g. A'1 is sent as A''1.
-                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (oDs.Tables[0].Rows.Count == 0) return false;
                 return GetInfo(oDs);
             }

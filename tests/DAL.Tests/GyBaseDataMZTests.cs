@@ -215,5 +215,191 @@ namespace DAL.Tests
             Assert.False(oView.GetInfoByID(-1));
             DbTest.Run("Delete from " + sTable + " Where HItemID=" + lngID);
         }
+
+        [Fact]
+        public void PlanShiftsByDateAndSource()
+        {
+            long lngSource = new Random().Next(1000000, 2000000000);
+            string sDate = new DateTime(2026, 3, 5).ToShortDateString();
+            ClsGy_PlanShifts_Ctl oCtl = new ClsGy_PlanShifts_Ctl();
+            oCtl.oModel.HDate = new DateTime(2026, 3, 5);
+            oCtl.oModel.HSourceID = lngSource;
+            oCtl.oModel.HShiftsID = 3;
+            oCtl.oModel.HOverTimes = 1.5f;
+            Assert.True(oCtl.AddNew());
+            // a second plan for the same source and day replaces the first
+            oCtl.oModel.HShiftsID = 4;
+            oCtl.oModel.HRemark = "夜班";
+            Assert.True(oCtl.AddNew());
+            Assert.Single(DbTest.Query("Select * from Gy_PlanShifts Where HSourceID=" + lngSource).Rows);
+
+            ClsGy_PlanShifts_View oView = new ClsGy_PlanShifts_View();
+            Assert.True(oView.GetInfoByDate(lngSource, sDate));
+            Assert.Equal(4, oView.omodel.HShiftsID);
+            Assert.Equal(1.5f, oView.omodel.HOverTimes);
+            Assert.Equal("夜班", oView.omodel.HRemark);
+            Assert.Equal(new DateTime(2026, 3, 5), oView.omodel.HDate);
+            Assert.False(oView.GetInfoByDate(lngSource, new DateTime(2026, 3, 6).ToShortDateString()));
+
+            // a source's capacity is its work center's hours
+            string sCode = DbTest.NewCode("C");
+            DbTest.Run("Insert into Gy_WorkCenter (HNumber,HName,HWorkTimes) values('" + sCode + "','中心',7.5)");
+            long lngCenter = ClsPub.isLong(Rows("Gy_WorkCenter", sCode).Rows[0]["HItemID"]);
+            DbTest.Run("Insert into Gy_Source (HNumber,HName,HCenterID) values('" + sCode + "','设备'," + lngCenter + ")");
+            long lngSrc = ClsPub.isLong(Rows("Gy_Source", sCode).Rows[0]["HItemID"]);
+            Assert.Equal(7.5f, oView.GetInfoBySource(lngSrc));
+            Assert.Equal(0f, oView.GetInfoBySource(-1));
+
+            Assert.True(oCtl.Delete(lngSource, sDate));
+            Assert.False(oView.GetInfoByDate(lngSource, sDate));
+        }
+
+        [Fact]
+        public void ProcessByDepartment()
+        {
+            long lngDept = new Random().Next(1000000, 2000000000);
+            string sCode = DbTest.NewCode("P");
+            ClsGy_Process_Ctl oCtl = new ClsGy_Process_Ctl();
+            oCtl.oModel.HNumber = sCode;
+            oCtl.oModel.HName = "装配";
+            oCtl.oModel.HDeptID = lngDept;
+            Assert.True(oCtl.AddNew());
+            ClsGy_Process_View oView = new ClsGy_Process_View();
+            Assert.True(oView.GetInfoByDept(lngDept));
+            Assert.Equal(sCode, oView.omodel.HNumber);
+            Assert.False(oView.GetInfoByDept(lngDept + 1));
+            Assert.True(oCtl.DeleteByNumber(sCode));
+        }
+
+        static Model.ClsGy_ProcPrice_Model Price(long lngMater, double dPrice)
+        {
+            Model.ClsGy_ProcPrice_Model oModel = new Model.ClsGy_ProcPrice_Model();
+            oModel.HMaterID = lngMater;
+            oModel.HProcID = 2;
+            oModel.HSourceID = 3;
+            oModel.HDeptID = 4;
+            oModel.HBeginDate = DateTime.Today.AddDays(-10);
+            oModel.HEndDate = DateTime.Today;
+            oModel.HCostFlag = true;
+            oModel.HPayFlag = true;
+            oModel.HPrice = dPrice;
+            oModel.HMaker = "tester";
+            oModel.HMakeDate = DateTime.Today.ToShortDateString();
+            return oModel;
+        }
+
+        static long LastID(string sTable, string sWhere)
+        {
+            return ClsPub.isLong(DbTest.Query("Select max(HItemID) HItemID from " + sTable + " Where " + sWhere).Rows[0]["HItemID"]);
+        }
+
+        [Fact]
+        public void ProcPriceCheckLoadAndModify()
+        {
+            ClsPub.CurUserName = "tester";
+            string sReturn = "";
+            long lngMater = new Random().Next(1000000, 2000000000);
+            ClsGy_ProcPrice_Ctl oCtl = new ClsGy_ProcPrice_Ctl();
+            oCtl.DetailColl.Add(Price(lngMater, 12.5));
+            Assert.True(oCtl.AddNew());
+            long lngFirst = LastID("Gy_ProcPrice", "HMaterID=" + lngMater);
+            Assert.True(oCtl.ShowBill(lngFirst, ref sReturn));
+            Assert.Single(oCtl.DetailColl);
+            Assert.Equal(12.5, oCtl.DetailColl[0].HPrice);
+            Assert.True(oCtl.DetailColl[0].HCostFlag);
+            Assert.False(oCtl.DetailColl[0].HFlowFlag);
+            Assert.Equal(DateTime.Today, oCtl.DetailColl[0].HEndDate);
+
+            // only a checked price is in force; HFixPrice is the other price
+            Assert.Equal(0, oCtl.LoadProcPrice(lngMater, 2, 3, true));
+            Assert.True(oCtl.CheckBill(lngFirst, ref sReturn));
+            DbTest.Run("Update Gy_ProcPrice set HFixPrice=3.25 Where HItemID=" + lngFirst);
+            Assert.Equal(12.5, oCtl.LoadProcPrice(lngMater, 2, 3, true));
+            Assert.Equal(3.25, oCtl.LoadProcPrice(lngMater, 2, 3, false));
+            Assert.Equal(0, oCtl.LoadProcPrice(lngMater, 2, 4, true));
+
+            // checking a new price stops the old one
+            oCtl.DetailColl.Clear();
+            oCtl.DetailColl.Add(Price(lngMater, 14));
+            Assert.True(oCtl.AddNew());
+            long lngSecond = LastID("Gy_ProcPrice", "HMaterID=" + lngMater);
+            Assert.True(oCtl.CheckBill(lngSecond, ref sReturn));
+            Assert.Equal("tester", DbTest.Query("Select HChecker from Gy_ProcPrice Where HItemID=" + lngSecond).Rows[0][0]);
+            Assert.True(ClsPub.isBool(DbTest.Query("Select HStopflag from Gy_ProcPrice Where HItemID=" + lngFirst).Rows[0][0]));
+            Assert.Equal(14, oCtl.LoadProcPrice(lngMater, 2, 3, true));
+            Assert.True(oCtl.BatchModifyBill(lngSecond, 15.75, ref sReturn));
+            Assert.Equal(15.75, oCtl.LoadProcPrice(lngMater, 2, 3, true));
+            Assert.True(oCtl.AbandonCheck(lngSecond, ref sReturn));
+            Assert.Equal(0, oCtl.LoadProcPrice(lngMater, 2, 3, true));
+
+            // modify replaces the record with the lines
+            oCtl.DetailColl.Clear();
+            oCtl.DetailColl.Add(Price(lngMater, 16));
+            Assert.True(oCtl.ModifyByID(lngSecond));
+            Assert.Equal(0, DbTest.Query("Select * from Gy_ProcPrice Where HItemID=" + lngSecond).Rows.Count);
+            Assert.Equal(16.0, ClsPub.isDoule(DbTest.Query("Select HPrice from Gy_ProcPrice Where HItemID=" + LastID("Gy_ProcPrice", "HMaterID=" + lngMater)).Rows[0][0]));
+        }
+
+        [Theory]
+        [InlineData("ClsGy_UserGroupRelation_Ctl", "Gy_UserGroupRelation", "HGroupID")]
+        [InlineData("ClsGy_UserCustomerRelation_Ctl", "Gy_UserCustomerRelation", "HCusID")]
+        [InlineData("ClsGy_UserStockRelation_Ctl", "Gy_UserStockRelation", "HWHID")]
+        public void UserRelationCheckLoadAndModify(string sCtl, string sTable, string sKey)
+        {
+            ClsPub.CurUserName = "tester";
+            string sReturn = "";
+            string sUser = DbTest.NewCode("u'");
+            DBUtility.ClsGy_Base_Ctl oCtl = (DBUtility.ClsGy_Base_Ctl)Make(sCtl);
+            System.Collections.IList lst = (System.Collections.IList)Get(oCtl, "DetailColl");
+            Type tLine = lst.GetType().GetGenericArguments()[0];
+            Func<long, object> Line = lngKey =>
+            {
+                object oLine = Activator.CreateInstance(tLine);
+                Set(oLine, sKey, lngKey);
+                Set(oLine, "HUserID", sUser);
+                return oLine;
+            };
+            lst.Add(Line(7));
+            lst.Add(Line(8));
+            Assert.True(oCtl.AddNew());
+            string sWhere = "HUserID='" + sUser.Replace("'", "''") + "'";
+            Assert.Equal(2, DbTest.Query("Select * from " + sTable + " Where " + sWhere).Rows.Count);
+            long lngFirst = LastID(sTable, sWhere + " and " + sKey + "=7");
+            MethodInfo mShow = oCtl.GetType().GetMethod("ShowBill");
+            object[] oArgs = new object[] { lngFirst, sReturn };
+            Assert.True((bool)mShow.Invoke(oCtl, oArgs));
+            Assert.Single(lst);
+            Assert.Equal(7L, Get(lst[0], sKey));
+            Assert.Equal(sUser, Get(lst[0], "HUserID"));
+
+            // checking a second row for the same user and key stops the first
+            Func<string, long, bool> Call = (sMethod, lngID) =>
+                (bool)oCtl.GetType().GetMethod(sMethod).Invoke(oCtl, new object[] { lngID, sReturn });
+            Assert.True(Call("CheckBill", lngFirst));
+            lst.Clear();
+            lst.Add(Line(7));
+            Assert.True(oCtl.AddNew());
+            long lngSecond = LastID(sTable, sWhere + " and " + sKey + "=7");
+            Assert.True(Call("CheckBill", lngSecond));
+            DataTable dt = DbTest.Query("Select HItemID,HStopflag,HChecker from " + sTable + " Where " + sWhere + " order by HItemID");
+            Assert.Equal("True tester, False tester, False ", ClsPub.isBool(dt.Rows[0][1]) + " " + dt.Rows[0][2] + ", "
+                + ClsPub.isBool(dt.Rows[2][1]) + " " + dt.Rows[2][2] + ", " + ClsPub.isBool(dt.Rows[1][1]) + " " + dt.Rows[1][2]);
+
+            // the price set in a batch is the one loaded for the row's material and process
+            DbTest.Run("Update " + sTable + " set HMaterID=5,HProcID=6,HEndDate='2099-01-01' Where HItemID=" + lngSecond);
+            Assert.True((bool)oCtl.GetType().GetMethod("BatchModifyBill").Invoke(oCtl, new object[] { lngSecond, 8.5, sReturn }));
+            MethodInfo mLoad = oCtl.GetType().GetMethod("LoadProcPrice");
+            Assert.Equal(8.5, (double)mLoad.Invoke(oCtl, new object[] { 5L, 6L }));
+            Assert.True(Call("AbandonCheck", lngSecond));
+            Assert.Equal(0.0, (double)mLoad.Invoke(oCtl, new object[] { 5L, 6L }));
+
+            // an empty modify keeps the row; a modify replaces it with the lines
+            lst.Clear();
+            Assert.False(oCtl.ModifyByID(lngSecond));
+            lst.Add(Line(9));
+            Assert.True(oCtl.ModifyByID(lngSecond));
+            Assert.Equal(0, DbTest.Query("Select * from " + sTable + " Where HItemID=" + lngSecond).Rows.Count);
+            Assert.Equal(1, DbTest.Query("Select * from " + sTable + " Where " + sWhere + " and " + sKey + "=9").Rows.Count);
+        }
     }
 }

@@ -91,7 +91,7 @@ namespace DAL
        /// Shows the department picker and, on OK, puts the chosen code and name into oModel (not
        /// omodel). Returns false when the query gives no rows or the dialog is cancelled.
        /// </summary>
-       public virtual bool RefreshView()
+       public override bool RefreshView()
         {
             try
             {

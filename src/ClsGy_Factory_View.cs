@@ -22,9 +22,8 @@ namespace DAL
         {
             MvarReportTitle = "车辆厂家设置";
             MvarItemKey = "Gy_Factory";
-            // The list query reads Gy_Car rows that are not stopped, ordered by HItemID; it is a
-            // different table from MvarItemKey.
-            SQLName = "Select HItemID,HNumber 车名代码,HName 车名 from Gy_Car where HStopflag=0 Order by HItemID ";
+            // The list query reads Gy_Factory rows that are not stopped, ordered by HItemID.
+            SQLName = "Select HItemID,HNumber 厂家代码,HName 厂家 from Gy_Factory where HStopflag=0 Order by HItemID ";
         }
         public void Dispose()
         {

@@ -83,6 +83,20 @@ namespace DAL.Tests
         }
 
         [Fact]
+        public void PickFactoryListsFactoriesNotCars()
+        {
+            string sCode = DbTest.NewCode("F");
+            DbTest.Run("insert into Gy_Car(HNumber,HName) values('" + sCode + "','车" + sCode + "')");
+            DbTest.Run("insert into Gy_Factory(HNumber,HName) values('" + sCode + "','厂" + sCode + "')");
+            ClsGy_Factory_View oView = new ClsGy_Factory_View();
+            oView.WherePart = sCode;
+            Lookup oLookup = OnLookup(null, false);
+            Assert.True(oView.RefreshView());
+            Assert.Equal(1, oLookup.Rows);
+            Assert.Equal("厂" + sCode, oView.oModel.HName);
+        }
+
+        [Fact]
         public void CancelledOrEmptyLookupGivesFalse()
         {
             string sCode = DbTest.NewCode("L");

@@ -18,6 +18,8 @@ namespace SqlServerStandIn
         private static readonly Regex Top = new Regex(@"^\s*select\s+top\s+(\d+)\s+(.*?)\s*;?\s*$", Opt);
         // 'text' literals, which the function rewrites leave alone
         private static readonly Regex Literal = new Regex(@"('(?:[^']|'')*')", Opt);
+        // with (nolock): reads what other transactions have not committed yet
+        private static readonly Regex NoLock = new Regex(@"\bwith\s*\(\s*nolock\s*\)", Opt);
 
         private static readonly (Regex, string)[] Functions =
         {
@@ -41,10 +43,18 @@ namespace SqlServerStandIn
                 sql = $"select {m.Groups[2].Value} limit {m.Groups[1].Value}";
 
             var parts = Literal.Split(sql); // odd indexes are the literals
+            bool dirty = false;
             for (int i = 0; i < parts.Length; i += 2)
+            {
+                dirty |= NoLock.IsMatch(parts[i]);
                 foreach (var (re, to) in Functions)
                     parts[i] = re.Replace(parts[i], to);
-            return string.Concat(parts);
+            }
+            sql = string.Concat(parts);
+            if (dirty)
+                sql = "set session tx_isolation='READ-UNCOMMITTED'; " + sql.TrimEnd().TrimEnd(';')
+                    + "; set session tx_isolation=@@global.tx_isolation";
+            return sql;
         }
     }
 }

@@ -23,16 +23,14 @@ namespace DAL
         public ClsKf_MoveStockBill_K3()
         {
             // These keys name the header and line tables that base class routines work against.
-            // IsExistBillNo compares FTranType with MvarItemKey, so changing it changes which
-            // bills count as duplicates.
             MvarItemKeySub = "ICStockBillEntry";
             MvarItemKeySub2 = "";
             MvarItemKeySub3 = "";
             MvarItemKeySub4 = "";
             MvarItemKey = "ICStockBill";
             MvarReportTitle = "调拨单";
-            // BillType is written into FTranType on save and passed to p_UpdateBillRelateData, so
-            // it must stay a numeric string to keep those statements valid.
+            // BillType is written into FTranType on save, passed to p_UpdateBillRelateData and
+            // compared by IsExistBillNo, so it must stay a numeric string to keep those statements valid.
             BillType = "41";
         }
       
@@ -284,11 +282,11 @@ namespace DAL
                 // modes the bill's own row is excluded through lngBillKey.
                 if (oBillStatus == ClsPub.Enum_BillStatus.eBillStatus_Add)
                 {
-                    sSQL = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + (sBillNo ?? "").Replace("'", "''") + "'";
+                    sSQL = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + (sBillNo ?? "").Replace("'", "''") + "'";
                 }
                 else
                 {
-                    sSQL = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + (sBillNo ?? "").Replace("'", "''") + "' and FInterID<>" + lngBillKey.ToString();
+                    sSQL = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + (sBillNo ?? "").Replace("'", "''") + "' and FInterID<>" + lngBillKey.ToString();
                 }
                 DataSet DS = ((ClsSqlHelper)oCnK3).RunProcReturn(sSQL, "ICStockBill");
                 if (DS.Tables[0].Rows.Count > 0)

@@ -77,9 +77,10 @@ namespace DAL
                 oCnK3.BeginTran();
                 omodel.HInterID = lngBillKey;
         
-                // Removes the header row under the same FInterID so the insert below can reuse the
-                // key. Only ICStockBill is touched here.
+                // Removes the header and its lines under the same FInterID so the inserts below
+                // can reuse the key.
                 oCnK3.RunProc("Delete From ICStockBill  where FInterID=" + lngBillKey.ToString());
+                oCnK3.RunProc("Delete From ICStockBillEntry  where FInterID=" + lngBillKey.ToString());
 
                 // Lines are written before the header, each stamped with the header's FInterID.
                 // sourcebilltype ends up holding the source type of the last line only; with no
@@ -325,9 +326,9 @@ namespace DAL
                // existing bill leaves its own FInterID out of the check so it is not matched
                // against itself.
                if (oBillStatus == ClsPub.Enum_BillStatus.eBillStatus_Add)
-                   sSQL = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "'";
+                   sSQL = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + SqlText(sBillNo) + "'";
                else
-                sSQL = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();
+                sSQL = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + SqlText(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();
 
                 DataSet ods = new DataSet();
                 ods = oCnK3.RunProcReturn(sSQL, "ICStockBill");

@@ -62,6 +62,7 @@ namespace DAL
                 // header and entries are keyed by lngBillKey.
                 omodel.HInterID = lngBillKey;
                 ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBill  where FInterID=" + lngBillKey.ToString());
+                ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBillEntry  where FInterID=" + lngBillKey.ToString());
                 foreach (ClsKf_SellOutBillSub_K3 m in DetailColl)
                 {
                     ((ClsSqlHelper)oCnK3).RunProc("INSERT INTO ICStockBillEntry (FInterID,FEntryID,FBrNo,FMapNumber,FMapName,FItemID,FAuxPropID,FBatchNo,FQty,FUnitID,FAuxQtyMust,Fauxqty,FSecCoefficient,FSecQty,FAuxPlanPrice,FPlanAmount,Fauxprice,Famount,Fnote,FKFDate,FKFPeriod,FPeriodDate,FDCStockID,FDCSPID,FConsignPrice,FDiscountRate,FDiscountAmount,FConsignAmount,FOrgBillEntryID,FSNListID,FSourceBillNo,FSourceTranType,FSourceInterId,FSourceEntryID,FContractBillNo,FContractInterID,FContractEntryID,FOrderBillNo,FOrderInterID,FOrderEntryID,FAllHookQTY,FCurrentHookQTY,FQtyMust,FSepcialSaleId,FAuxQtyInvoice,FQtyInvoice) " +

@@ -154,11 +154,12 @@ namespace DAL
                 }
 
                 omodel.HBillType = BillType;
-                // ModifyBill calls the same SQL builder as AddBill; the only difference is that
-                // HInterID is set to the existing key rather than a new one.
+                // ModifyBill deletes the old row and calls the same SQL builder as AddBill, with
+                // HInterID set to the existing key rather than a new one.
                 omodel.HInterID = lngBillKey;
 
                 oCnK3.BeginTran();
+                DeleteBillMain(lngBillKey);
                 oCnK3.RunProc(K3_BaseFun.Fun_GetAddBillMainSQL_ICMO(omodel, ClsPub.VersionNum));
 
                 sReturn = "修改单据成功！";

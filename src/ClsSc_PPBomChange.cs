@@ -22,8 +22,8 @@ namespace DAL
         public SQLHelper.ClsCNK3 oCnK3 = new SQLHelper.ClsCNK3();
 
         /// <summary>
-        /// MvarItemKey doubles as the FClassTypeID value that IsExistBillNo filters on, so changing
-        /// it changes which rows count as duplicates.
+        /// BillType is the FClassTypeID value that IsExistBillNo filters on, so changing it changes
+        /// which rows count as duplicates.
         /// </summary>
         public ClsSc_PPBomChange_K3()
         {
@@ -327,9 +327,9 @@ namespace DAL
                 // In add mode any row with the same number counts as a duplicate; in edit mode the
                 // bill's own FID is excluded.
                 if (oBillStatus == ClsPub.Enum_BillStatus.eBillStatus_Add)
-                    sSql = "Select FInterID from PPBomChange where FClassTypeID='" + MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "'";
+                    sSql = "Select FID from PPBomChange where FClassTypeID='" + BillType + "' and FBillNo ='" + SqlText(sBillNo) + "'";
                 else
-                    sSql = "Select FInterID from PPBomChange where FClassTypeID='" + MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "' and FID<>" + lngBillKey.ToString();
+                    sSql = "Select FID from PPBomChange where FClassTypeID='" + BillType + "' and FBillNo ='" + SqlText(sBillNo) + "' and FID<>" + lngBillKey.ToString();
 
                 DataSet osTmp = this.oCnK3.RunProcReturn(sSql, "PPBomChange");
                 if (osTmp.Tables[0].Rows.Count != 0)

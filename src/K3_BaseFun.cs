@@ -320,7 +320,7 @@ namespace DAL
                                                               + ",FOrderInterID,FOrderEntryID) values("
                                                               + oSub.HInterID + "," + oSub.HEntryID + ",'0',"
                                                               + oSub.HMaterID + "," + oSub.HPropertyID + ",'" + Fun_SqlStr(oSub.HBatchNo.ToString()) + "'," + oSub.HQty + "," + oSub.HUnitID
-                                                              + "," + oSub.HQty + ",0,0,0,0" + oSub.HPrice + "," + oSub.HMoney + ",0,0,0,'" + Fun_SqlStr(oSub.HRemark)
+                                                              + "," + oSub.HQty + ",0,0,0,0," + oSub.HPrice + "," + oSub.HMoney + ",0,0,'" + Fun_SqlStr(oSub.HRemark)
                                                               + "',null,0,null," + oSub.HSCWHID + "," + oSub.HSCSPID + "," + oSub.HWHID + "," + oSub.HSPID + ",0"
                                                               + ",'" + Fun_SqlStr(oSub.HSourceBillNo) + "','" + Fun_SqlStr(oSub.HSourceBillType) + "'," + oSub.HSourceInterID + "," + oSub.HSourceEntryID + ",'',0,0,'"
                                                               + "',0,0)";
@@ -337,7 +337,7 @@ namespace DAL
                                                             + ",FOrderInterID,FOrderEntryID,FPlanMode,FMTONo) values("
                                                                 + oSub.HInterID + "," + oSub.HEntryID + ",'0',"
                                                                 + oSub.HMaterID + "," + oSub.HPropertyID + ",'" + Fun_SqlStr(oSub.HBatchNo.ToString()) + "'," + oSub.HQty + "," + oSub.HUnitID
-                                                                + "," + oSub.HQty + ",0,0,0,0" + oSub.HPrice + "," + oSub.HMoney + ",0,0,0,'" + Fun_SqlStr(oSub.HRemark)
+                                                                + "," + oSub.HQty + ",0,0,0,0," + oSub.HPrice + "," + oSub.HMoney + ",0,0,'" + Fun_SqlStr(oSub.HRemark)
                                                                 + "',null,0,null," + oSub.HSCWHID + "," + oSub.HSCSPID + "," + oSub.HWHID + "," + oSub.HSPID + ",0"
                                                                 + ",'" + Fun_SqlStr(oSub.HSourceBillNo) + "','" + Fun_SqlStr(oSub.HSourceBillType) + "'," + oSub.HSourceInterID + "," + oSub.HSourceEntryID + ",'',0,0,'"
                                                                 + "',0,0,14036,'')";
@@ -348,6 +348,43 @@ namespace DAL
             return SQLsub;
         }
 
+
+        #endregion
+
+        #region 生产任务单
+
+        /// <summary>
+        /// Builds the ICMO insert for a production order. The bill date goes to FCheckDate, which
+        /// ShowBill reads back as the date; HPlanQty fills both FQty and Fauxqty. An unrecognised
+        /// VNum gives an empty string.
+        /// </summary>
+        public static string Fun_GetAddBillMainSQL_ICMO(Model.ClsSc_ICMOBillMain_K3 omodel, string VNum)
+        {
+            string SQl = "";
+
+            switch (VNum)
+            {
+                case "12.2"://12.2版本
+                    SQl = "Insert Into ICMO (FInterID,FBillNo,FBrNo,FTranType,FStatus,FCheckDate,FNote,FGMPBatchNo"
+                        + ",FOrderInterID,FSourceEntryID,FCustID,FWorkShop,FItemID,FUnitID,FBomInterID,FRoutingID"
+                        + ",FQty,Fauxqty,FHeadSelfJ0187,FPlanCommitDate,FPlanFinishDate,FBillerID) values("
+                        + omodel.HInterID + ",'" + Fun_SqlStr(omodel.HBillNo) + "','0'," + omodel.HBillType + ",0,'" + omodel.HDate.ToShortDateString() + "','" + Fun_SqlStr(omodel.HRemark) + "','" + Fun_SqlStr(omodel.HBatchNo) + "'"
+                        + "," + omodel.HSeOrderInterID + "," + omodel.HSeOrderEntryID + "," + omodel.HCusID + "," + omodel.HDeptID + "," + omodel.HMaterID + "," + omodel.HUnitID + "," + omodel.HBomID + "," + omodel.HRoutingInterID
+                        + "," + omodel.HPlanQty + "," + omodel.HPlanQty + ",'" + Fun_SqlStr(omodel.HStockType) + "','" + omodel.HPlanBeginDate.ToShortDateString() + "','" + omodel.HPlanEndDate.ToShortDateString() + "'," + omodel.HBillerID + ") ";
+                    break;
+                case "12.1"://12.1版本
+                    // 12.1 adds FPlanMode as 14036 and FMTONo as '' at the end of the row.
+                    SQl = "Insert Into ICMO (FInterID,FBillNo,FBrNo,FTranType,FStatus,FCheckDate,FNote,FGMPBatchNo"
+                        + ",FOrderInterID,FSourceEntryID,FCustID,FWorkShop,FItemID,FUnitID,FBomInterID,FRoutingID"
+                        + ",FQty,Fauxqty,FHeadSelfJ0187,FPlanCommitDate,FPlanFinishDate,FBillerID,FPlanMode,FMTONo) values("
+                        + omodel.HInterID + ",'" + Fun_SqlStr(omodel.HBillNo) + "','0'," + omodel.HBillType + ",0,'" + omodel.HDate.ToShortDateString() + "','" + Fun_SqlStr(omodel.HRemark) + "','" + Fun_SqlStr(omodel.HBatchNo) + "'"
+                        + "," + omodel.HSeOrderInterID + "," + omodel.HSeOrderEntryID + "," + omodel.HCusID + "," + omodel.HDeptID + "," + omodel.HMaterID + "," + omodel.HUnitID + "," + omodel.HBomID + "," + omodel.HRoutingInterID
+                        + "," + omodel.HPlanQty + "," + omodel.HPlanQty + ",'" + Fun_SqlStr(omodel.HStockType) + "','" + omodel.HPlanBeginDate.ToShortDateString() + "','" + omodel.HPlanEndDate.ToShortDateString() + "'," + omodel.HBillerID + ",14036,'') ";
+                    break;
+            }
+
+            return SQl;
+        }
 
         #endregion
 

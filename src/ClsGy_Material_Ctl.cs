@@ -97,7 +97,7 @@ namespace DAL
                            ",HOrderPrice="+oModel.HOrderPrice.ToString()+",HSalePrice="+oModel.HSalePrice.ToString()+",HKeepDays="+oModel.HKeepDays.ToString()+",HPlanPrice="+oModel.HPlanPrice.ToString()+
                            ",HstdPrice="+oModel.HstdPrice.ToString()+",HQtyMin="+oModel.HQtyMin.ToString()+",HQtyMax="+oModel.HQtyMax.ToString()+",HVersion='"+SqlQuote(oModel.HVersion)+"',HEngName='"+SqlQuote(oModel.HEngName)+"',HEngModel='"+SqlQuote(oModel.HEngModel)+
                            "',HSubjoin='"+SqlQuote(oModel.HSubjoin)+"',HSubjoin2='"+SqlQuote(oModel.HSubjoin2)+"',HColor='"+SqlQuote(oModel.HColor)+"',HSPGroupID="+oModel.HSPGroupID.ToString()+",HSPID="+oModel.HSPID.ToString()+
-                           ",HPropertyTypeID=" + oModel.HPropertyTypeID.ToString() + " Where HItemID=" + sItemID, ref Pub_Class.ClsPub.sExeReturnInfo);
+                           ",HPropertyTypeID=" + oModel.HPropertyTypeID.ToString() + "Where HItemID=" + sItemID, ref Pub_Class.ClsPub.sExeReturnInfo);
                 // The new and old codes both get a trailing dot, so 01 is passed as 01. for the
                 // number update procedure.
                 oCn.RunProc("exec h_p_Gy_UpdateNumber '" + MvarItemKey + "','" + SqlQuote(oModel.HNumber)+ ".','" + SqlQuote(this.HOldNumber) + ".'", ref Pub_Class.ClsPub.sExeReturnInfo);

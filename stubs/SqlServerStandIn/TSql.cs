@@ -29,6 +29,8 @@ namespace SqlServerStandIn
             (new Regex(@"\bconvert\s*\(\s*varchar\s*\(\s*10\s*\)\s*,\s*(\w+(?:\s*\(\s*\))?)\s*,\s*120\s*\)", Opt),
                 "date_format($1,'%Y-%m-%d')"),
             (new Regex(@"\s*\bwith\s*\(\s*nolock\s*\)", Opt), ""),
+            // T-SQL ends a number at a keyword ("41Where"); MariaDB reads that as one name
+            (new Regex(@"(\d)(where)\b", Opt), "$1 $2"),
         };
 
         public static string Rewrite(string sql)

@@ -18,6 +18,8 @@ namespace SqlServerStandIn
         private static readonly Regex Top = new Regex(@"^\s*select\s+top\s+(\d+)\s+(.*?)\s*;?\s*$", Opt);
         // 'text' literals, which the function rewrites leave alone
         private static readonly Regex Literal = new Regex(@"('(?:[^']|'')*')", Opt);
+        // with (nolock): reads what other transactions have not committed yet
+        private static readonly Regex NoLock = new Regex(@"\bwith\s*\(\s*nolock\s*\)", Opt);
 
         private static readonly (Regex, string)[] Functions =
         {
@@ -27,6 +29,8 @@ namespace SqlServerStandIn
             (new Regex(@"\bconvert\s*\(\s*varchar\s*\(\s*10\s*\)\s*,\s*(\w+(?:\s*\(\s*\))?)\s*,\s*120\s*\)", Opt),
                 "date_format($1,'%Y-%m-%d')"),
             (new Regex(@"\s*\bwith\s*\(\s*nolock\s*\)", Opt), ""),
+            // T-SQL ends a number at a keyword ("41Where"); MariaDB reads that as one name
+            (new Regex(@"(\d)(where)\b", Opt), "$1 $2"),
         };
 
         public static string Rewrite(string sql)
@@ -41,10 +45,18 @@ namespace SqlServerStandIn
                 sql = $"select {m.Groups[2].Value} limit {m.Groups[1].Value}";
 
             var parts = Literal.Split(sql); // odd indexes are the literals
+            bool dirty = false;
             for (int i = 0; i < parts.Length; i += 2)
+            {
+                dirty |= NoLock.IsMatch(parts[i]);
                 foreach (var (re, to) in Functions)
                     parts[i] = re.Replace(parts[i], to);
-            return string.Concat(parts);
+            }
+            sql = string.Concat(parts);
+            if (dirty)
+                sql = "set session tx_isolation='READ-UNCOMMITTED'; " + sql.TrimEnd().TrimEnd(';')
+                    + "; set session tx_isolation=@@global.tx_isolation";
+            return sql;
         }
     }
 }

@@ -18,14 +18,14 @@ namespace DAL.Tests
             return sValue == null ? "null" : "'" + sValue + "'";
         }
 
-        // 列表的行：单据号/hsubid（一行一张单据的列表没有 hsubid），按列表给出的顺序
+        // a list's rows as 单据号/hsubid, in the list's order (a list of one row a bill has no hsubid)
         static string[] Rows(DataSet ds)
         {
             bool bSub = ds.Tables[0].Columns.Contains("hsubid");
             return ds.Tables[0].Rows.Cast<DataRow>().Select(r => r["单据号"] + "/" + (bSub ? r["hsubid"] : "")).ToArray();
         }
 
-        // 程序自己的单据：表头和 iLines 条分录
+        // one of the program's own bills: its header and iLines lines
         static int AddBill(string sBill, string sCols, string sValues, string sBillNo, string sChecker, int iLines)
         {
             int lngInterID = NewID();
@@ -56,7 +56,7 @@ namespace DAL.Tests
             Cls_S_Xt_BaseBill oList = (Cls_S_Xt_BaseBill)Activator.CreateInstance(oType);
             Assert.Equal(new[] { sNo + "2/1", sNo + "1/1", sNo + "1/2" }, Rows(oList.GetBillList(sName)));
 
-            // 不给关键列的值：所有已审核的单据，未审核的（空或 null）不列
+            // no key value: every audited bill; those with an empty or null checker are left out
             string[] sAll = Rows(oList.GetBillList(""));
             Assert.Contains(sNo + "5/1", sAll);
             Assert.Contains(sNo + "1/2", sAll);
@@ -79,7 +79,7 @@ namespace DAL.Tests
             Cls_S_Xs_SeOrderBill oList = new Cls_S_Xs_SeOrderBill();
             Assert.Equal(new[] { sNo + "1/1" }, Rows(oList.GetBillList(sName)));
 
-            // A3 的销售订单：第二个视图，只看审核人和表头关闭人
+            // A3 orders, the second view: only the checker and the header's closer count
             string sCode = DbTest.NewCode("A");
             DbTest.Run("insert into a3.Customer (Code,Name) values('" + sCode + "','" + sName + "')");
             string[][] sBills = { new[] { "1", "tester", null }, new[] { "2", "tester", "tester" }, new[] { "3", "", null } };
@@ -157,7 +157,8 @@ namespace DAL.Tests
             int lngReleased = NewID();
             int lngPlanned = NewID();
             DbTest.RunK3("insert into PPBom (FInterID,FBillNo,FDate,FStatus) values(" + lngReleased + ",'" + sNo + "1',now(),1),(" + lngPlanned + ",'" + sNo + "2',now(),0)");
-            // 分录 1 可领；2 已申请完；3 已领完；未下达的投料单不列
+            // line 1 is still to issue (a request drawn from another bill type doesn't count); line 2 is all requested,
+            // line 3 all issued; a bill not yet released is left out
             DbTest.RunK3("insert into PPBomEntry (FInterID,FEntryID,FQtyMust,FStockQty) values(" + lngReleased + ",1,10,4),(" + lngReleased + ",2,10,0),(" + lngReleased + ",3,10,10),(" + lngPlanned + ",1,10,0)");
             int lngRequest = NewID();
             DbTest.Run("insert into Kf_MateOutRequestBillSub (HInterID,HEntryID,HSourceInterID,HSourceEntryID,HSourceBillType,HQty) values("

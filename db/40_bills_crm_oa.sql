@@ -1037,20 +1037,6 @@ CREATE OR REPLACE TABLE CB_PayMoneyCost (
   PRIMARY KEY (HInterID)
 );
 
--- 生产计划排程表属生产单据（50_bills_prod.sql，在本文件之后载入并重建）；这里只在它还不存在时先建出视图所读的列
-CREATE TABLE IF NOT EXISTS Sc_ICMOSortBill_Group (
-  HICMOInterID bigint NOT NULL DEFAULT 0,
-  HICMOBillNo varchar(255),
-  HSplitNO varchar(255),
-  HGroupID bigint NOT NULL DEFAULT 0
-);
-
--- 生产计划排程列表：每个生产任务单、分割号的派工（表 Sc_ICMOSortBill_Group 属生产单据）；排程表不记日期和状态
-CREATE OR REPLACE VIEW h_v_Sc_ICMOSortBillList AS
-SELECT g.HICMOInterID AS HMainID, g.HICMOBillNo AS 生产任务单号, g.HSplitNO AS 分割号, g.HGroupID,
-  CAST(NULL AS datetime) AS 日期, '' AS 备料状态, '' AS 执行确认
-FROM Sc_ICMOSortBill_Group g;
-
 DELIMITER $$
 
 -- 由销售机会生成销售机会变更单：成功返回 9，源单不存在返回 0 和提示

@@ -1,6 +1,10 @@
 using System.Data;
 using Pub_Class;
 
+// The library keeps the login in statics (ClsPub.CurUserName, VersionNum), as the one-user program does,
+// so the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DAL.Tests
 {
     /// <summary>

@@ -9,9 +9,6 @@ namespace Model
     {
         public long HItemID;
         public string HNumber;
-        public string HName;
-        public bool HStopflag;
-        public string HRemark;
         public long HProcID;
 
         public ClsK3_Department_Model()

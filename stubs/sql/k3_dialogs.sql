@@ -6,8 +6,7 @@ CREATE OR REPLACE TABLE t_Department (
   FItemID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
   FNumber varchar(80) NOT NULL DEFAULT '',
   FName varchar(255) NOT NULL DEFAULT '',
-  FDeleted smallint NOT NULL DEFAULT 0,
-  FNote varchar(255)
+  FDeleted smallint NOT NULL DEFAULT 0
 );
 
 -- 职员

@@ -25,16 +25,6 @@ namespace DAL.Tests
             return lngID;
         }
 
-        static object Field(object o, string sName)
-        {
-            return o.GetType().GetField(sName).GetValue(o);
-        }
-
-        static long Count(string sTable, string sWhere)
-        {
-            return ClsPub.isLong(DbTest.Query("select count(*) from " + sTable + " where " + sWhere).Rows[0][0]);
-        }
-
         static string Value(string sTable, string sCol, string sWhere)
         {
             return ClsPub.isStrNull(DbTest.Query("select " + sCol + " from " + sTable + " where " + sWhere).Rows[0][0]);
@@ -68,22 +58,22 @@ namespace DAL.Tests
             string sReturn = "";
 
             Assert.True(oBill.ShowBill(lngID, ref sReturn));
-            object oHead = Field(oBill, "omodel");
-            Assert.Equal(sBillNo, Field(oHead, "HBillNo"));
-            Assert.Equal(lngID, Field(oHead, "HInterID"));
-            Assert.Equal("tester", Field(oHead, "HMaker"));
-            Assert.Equal(new DateTime(2026, 1, 5), Field(oHead, "HDate"));
-            IList oLines = (IList)Field(oBill, "DetailColl");
+            object oHead = DbTest.Field(oBill, "omodel");
+            Assert.Equal(sBillNo, DbTest.Field(oHead, "HBillNo"));
+            Assert.Equal(lngID, DbTest.Field(oHead, "HInterID"));
+            Assert.Equal("tester", DbTest.Field(oHead, "HMaker"));
+            Assert.Equal(new DateTime(2026, 1, 5), DbTest.Field(oHead, "HDate"));
+            IList oLines = (IList)DbTest.Field(oBill, "DetailColl");
             Assert.Equal(iShownLines, oLines.Count);
             foreach (object oLine in oLines)
-                Assert.Equal("line" + Field(oLine, "HEntryID"), Field(oLine, "HRemark"));
+                Assert.Equal("line" + DbTest.Field(oLine, "HEntryID"), DbTest.Field(oLine, "HRemark"));
 
             Assert.False(oBill.ShowBill(-lngID, ref sReturn));
             Assert.Equal("单据未找到！", sReturn);
 
             Assert.True(oBill.DeleteBill(lngID, ref sReturn));
             Assert.False(oBill.ShowBill(lngID, ref sReturn));
-            Assert.Equal(0, Count(oBill.MvarItemKeySub, "HInterID=" + lngID));
+            Assert.Equal(0, DbTest.Count(oBill.MvarItemKeySub, "HInterID=" + lngID));
         }
 
         [Theory]
@@ -96,7 +86,7 @@ namespace DAL.Tests
             DbTest.Run("insert into " + oBill.MvarItemKey + " (HInterID,HBillNo) values (" + lngID + ",'" + DbTest.NewCode("C") + "')");
             string sReturn = "";
             Assert.True(oBill.DeleteBill(lngID, ref sReturn));
-            Assert.Equal(0, Count(oBill.MvarItemKey, "HInterID=" + lngID));
+            Assert.Equal(0, DbTest.Count(oBill.MvarItemKey, "HInterID=" + lngID));
         }
 
         [Fact]
@@ -114,7 +104,7 @@ namespace DAL.Tests
             Assert.Equal(2, oBill.DetailColl.Count);
             Assert.True(oBill.DeleteBill(lngID, ref sReturn));
             Assert.False(oBill.ShowBill(lngID, ref sReturn));
-            Assert.Equal(0, Count("OA_FieldToChangeSub", "HInterID=" + lngID));
+            Assert.Equal(0, DbTest.Count("OA_FieldToChangeSub", "HInterID=" + lngID));
         }
 
         [Fact]
@@ -154,7 +144,7 @@ namespace DAL.Tests
             // a source that is not there gives the procedure's message and no change bill
             Assert.False(oBill.ProcessPlanBill_Add((-lngID).ToString(), ref sReturn));
             Assert.Equal("销售机会不存在！", sReturn);
-            Assert.Equal(0, Count("Crm_SellChanceChangeBillMain", "HSourceInterID=" + (-lngID)));
+            Assert.Equal(0, DbTest.Count("Crm_SellChanceChangeBillMain", "HSourceInterID=" + (-lngID)));
         }
 
         [Fact]
@@ -210,14 +200,14 @@ namespace DAL.Tests
             Assert.True(oBill.AfterSaveBill(lngID, ref sReturn));
             Assert.Equal("4", Value("OA_FileBillMain", "HBillStatus", "HInterID=" + lngFile));
             Assert.True(ClsPub.isBool(Value("OA_FileBillMain", "HCloseType", "HInterID=" + lngFile)));
-            Assert.Equal(2, Count("OA_FileBillSub", "HInterID=" + lngFile + " and HCloseType1=1 and HCloseMan1='tester'"));
+            Assert.Equal(2, DbTest.Count("OA_FileBillSub", "HInterID=" + lngFile + " and HCloseType1=1 and HCloseMan1='tester'"));
 
             // checking stamps the checker and removes the file bill
             Assert.True(oBill.CheckBill(lngID, lngFile, ref sReturn));
             Assert.True(oBill.ShowBill(lngID, ref sReturn));
             Assert.Equal("tester", oBill.omodel.HChecker);
-            Assert.Equal(0, Count("OA_FileBillMain", "HInterID=" + lngFile));
-            Assert.Equal(0, Count("OA_FileBillSub", "HInterID=" + lngFile));
+            Assert.Equal(0, DbTest.Count("OA_FileBillMain", "HInterID=" + lngFile));
+            Assert.Equal(0, DbTest.Count("OA_FileBillSub", "HInterID=" + lngFile));
         }
 
         [Fact]

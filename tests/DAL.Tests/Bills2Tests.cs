@@ -24,16 +24,6 @@ namespace DAL.Tests
             return lngID;
         }
 
-        static object Field(object o, string sName)
-        {
-            return o.GetType().GetField(sName).GetValue(o);
-        }
-
-        static long Count(string sTable, string sWhere)
-        {
-            return ClsPub.isLong(DbTest.Query("select count(*) from " + sTable + " where " + sWhere).Rows[0][0]);
-        }
-
         [Theory]
         [InlineData(typeof(ClsSb_EquipDotCheckBill))]
         [InlineData(typeof(ClsSb_EquipMaintainBill))]
@@ -52,15 +42,15 @@ namespace DAL.Tests
             string sReturn = "";
 
             Assert.True(oBill.ShowBill(lngID, ref sReturn));
-            object oHead = Field(oBill, "omodel");
-            Assert.Equal(sBillNo, Field(oHead, "HBillNo"));
-            Assert.Equal(lngID, Field(oHead, "HInterID"));
-            Assert.Equal("tester", Field(oHead, "HMaker"));
-            Assert.Equal(new DateTime(2026, 1, 5), Field(oHead, "HDate"));
-            IList oLines = (IList)Field(oBill, "DetailColl");
+            object oHead = DbTest.Field(oBill, "omodel");
+            Assert.Equal(sBillNo, DbTest.Field(oHead, "HBillNo"));
+            Assert.Equal(lngID, DbTest.Field(oHead, "HInterID"));
+            Assert.Equal("tester", DbTest.Field(oHead, "HMaker"));
+            Assert.Equal(new DateTime(2026, 1, 5), DbTest.Field(oHead, "HDate"));
+            IList oLines = (IList)DbTest.Field(oBill, "DetailColl");
             Assert.Equal(2, oLines.Count);
             foreach (object oLine in oLines)
-                Assert.Equal("line" + Field(oLine, "HEntryID"), Field(oLine, "HRemark"));
+                Assert.Equal("line" + DbTest.Field(oLine, "HEntryID"), DbTest.Field(oLine, "HRemark"));
 
             // an unknown bill keeps what was shown
             Assert.False(oBill.ShowBill(-lngID, ref sReturn));
@@ -69,7 +59,7 @@ namespace DAL.Tests
 
             Assert.True(oBill.DeleteBill(lngID, ref sReturn));
             Assert.False(oBill.ShowBill(lngID, ref sReturn));
-            Assert.Equal(0, Count(oBill.MvarItemKeySub, "HInterID=" + lngID));
+            Assert.Equal(0, DbTest.Count(oBill.MvarItemKeySub, "HInterID=" + lngID));
         }
 
         [Fact]
@@ -179,11 +169,11 @@ namespace DAL.Tests
             // a sent-back form is no longer found, and is logged
             Assert.True(oCtl.CloseBill(sBillNo, ref sReturn));
             Assert.False(oShow.ShowBill(sBillNo, ref sReturn));
-            Assert.Equal(1, Count("Xt_Log", "HText='退回产品需求单:" + sBillNo + "'"));
+            Assert.Equal(1, DbTest.Count("Xt_Log", "HText='退回产品需求单:" + sBillNo + "'"));
             Assert.False(oCtl.CheckBill(sBillNo, 1, "HAccManager", "", ref sReturn));
 
             Assert.True(oCtl.DeleteBill(oShow.omodel.HItemID, ref sReturn));
-            Assert.Equal(0, Count("Xs_SeSampleBill_Extend", "HBillNo='" + sBillNo + "'"));
+            Assert.Equal(0, DbTest.Count("Xs_SeSampleBill_Extend", "HBillNo='" + sBillNo + "'"));
         }
 
         [Fact]
@@ -214,10 +204,10 @@ namespace DAL.Tests
             Assert.True(oCtl.CloseBill(sBillNo, ref sReturn));
             Assert.False(oShow.ShowBill(sBillNo, ref sReturn));
             Assert.Equal("单据未找到！", sReturn);
-            Assert.Equal(1, Count("Xt_Log", "HText='退回发货单：" + sBillNo + "'"));
+            Assert.Equal(1, DbTest.Count("Xt_Log", "HText='退回发货单：" + sBillNo + "'"));
 
             Assert.True(oCtl.DeleteBill(oShow.omodel.HItemID, ref sReturn));
-            Assert.Equal(0, Count("A3_SellOutBill_CheckExtend", "HBillNo='" + sBillNo + "'"));
+            Assert.Equal(0, DbTest.Count("A3_SellOutBill_CheckExtend", "HBillNo='" + sBillNo + "'"));
         }
 
         [Fact]

@@ -32,6 +32,29 @@ namespace DAL.Tests
             new SQLHelper.ClsCNK3().RunProc(sSQL);
         }
 
+        private static readonly System.Random oRnd = new System.Random();
+
+        /// <summary>
+        /// An ID (or numeric code) no other test uses.
+        /// </summary>
+        public static long NewID()
+        {
+            lock (oRnd) return oRnd.Next(100000000, 2000000000);
+        }
+
+        /// <summary>
+        /// A public field of a DAL class or model, for tests that serve several classes.
+        /// </summary>
+        public static object Field(object o, string sName)
+        {
+            return o.GetType().GetField(sName).GetValue(o);
+        }
+
+        public static long Count(string sTable, string sWhere)
+        {
+            return ClsPub.isLong(Query("select count(*) from " + sTable + " where " + sWhere).Rows[0][0]);
+        }
+
         /// <summary>
         /// A code no other test uses, so tests may share the database.
         /// </summary>

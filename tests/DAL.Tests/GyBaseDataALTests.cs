@@ -13,13 +13,6 @@ namespace DAL.Tests
     /// </summary>
     public class GyBaseDataALTests
     {
-        static readonly Random oRnd = new Random();
-
-        static long NewID()
-        {
-            lock (oRnd) return oRnd.Next(100000000, 2000000000);
-        }
-
         static long IDOf(string sTable, string sNumber)
         {
             return Convert.ToInt64(DbTest.Query("select HItemID from " + sTable + " where HNumber='" + sNumber + "'").Rows[0][0]);
@@ -229,7 +222,7 @@ namespace DAL.Tests
         public void MonthlyRecordsGiveTheGroupsAverage()
         {
             ClsPub.CurUserName = "tester";
-            long lngGroup = NewID();
+            long lngGroup = DbTest.NewID();
             string sMaker = DbTest.NewCode("M");
             ClsGy_ClassTimePrjSub_Ctl oCtl = new ClsGy_ClassTimePrjSub_Ctl();
             foreach (double dMoney in new double[] { 300, 500 })
@@ -327,7 +320,7 @@ namespace DAL.Tests
         [Fact]
         public void EmployeesAreKeptAndListedByGroup()
         {
-            long lngGroup = NewID();
+            long lngGroup = DbTest.NewID();
             string sParent = DbTest.NewCode("E");
             ClsGy_Employee_Ctl oCtl = NewEmployee(sParent, lngGroup, 0, false);
             Assert.True(oCtl.AddNew());

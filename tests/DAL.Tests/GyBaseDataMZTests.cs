@@ -13,11 +13,6 @@ namespace DAL.Tests
     /// </summary>
     public class GyBaseDataMZTests
     {
-        static object Get(object o, string sField)
-        {
-            return o.GetType().GetField(sField).GetValue(o);
-        }
-
         static void Set(object o, string sField, object oValue)
         {
             o.GetType().GetField(sField).SetValue(o, oValue);
@@ -60,12 +55,12 @@ namespace DAL.Tests
         // the model's fields that are columns of the table, as text, against the found record
         static void AssertSame(object oWant, string sTable, object oGot)
         {
-            DataTable dt = Rows(sTable, (string)Get(oWant, "HNumber"));
+            DataTable dt = Rows(sTable, (string)DbTest.Field(oWant, "HNumber"));
             List<string> lst = new List<string>();
             foreach (FieldInfo f in oWant.GetType().GetFields())
             {
                 if (!dt.Columns.Contains(f.Name) || f.Name == "HItemID") continue;
-                object oValue = oGot is DataRow ? ((DataRow)oGot)[f.Name] : Get(oGot, f.Name);
+                object oValue = oGot is DataRow ? ((DataRow)oGot)[f.Name] : DbTest.Field(oGot, f.Name);
                 if (Convert.ToString(f.GetValue(oWant)) != Convert.ToString(oValue))
                     lst.Add(f.Name + ": " + f.GetValue(oWant) + " / " + oValue);
             }
@@ -82,17 +77,17 @@ namespace DAL.Tests
                 return dt.Rows.Count == 0 ? null : dt.Rows[0];
             }
             DBUtility.ClsGy_Base_View oView = (DBUtility.ClsGy_Base_View)Make(sView);
-            return oView.GetInfoByNumber(sCode) ? Get(oView, "omodel") : null;
+            return oView.GetInfoByNumber(sCode) ? DbTest.Field(oView, "omodel") : null;
         }
 
         static long IDOf(object oFound)
         {
-            return ClsPub.isLong(oFound is DataRow ? ((DataRow)oFound)["HItemID"] : Get(oFound, "HItemID"));
+            return ClsPub.isLong(oFound is DataRow ? ((DataRow)oFound)["HItemID"] : DbTest.Field(oFound, "HItemID"));
         }
 
         static bool EndFlagOf(object oFound)
         {
-            return ClsPub.isBool(oFound is DataRow ? ((DataRow)oFound)["HEndFlag"] : Get(oFound, "HEndFlag"));
+            return ClsPub.isBool(oFound is DataRow ? ((DataRow)oFound)["HEndFlag"] : DbTest.Field(oFound, "HEndFlag"));
         }
 
         [Theory]
@@ -124,8 +119,8 @@ namespace DAL.Tests
         {
             string sCode = DbTest.NewCode("M");
             DBUtility.ClsGy_Base_Ctl oCtl = (DBUtility.ClsGy_Base_Ctl)Make(sCtl);
-            Type tModel = Get(oCtl, "oModel").GetType();
-            object oParent = Fill(Get(oCtl, "oModel"), sCode, 0);
+            Type tModel = DbTest.Field(oCtl, "oModel").GetType();
+            object oParent = Fill(DbTest.Field(oCtl, "oModel"), sCode, 0);
             Assert.True(oCtl.AddNew());
             AssertSame(oParent, sTable, Rows(sTable, sCode).Rows[0]);
             object oFound = Find(sView, sTable, sCode);
@@ -141,7 +136,7 @@ namespace DAL.Tests
 
             // a taken code is found with its ID, the record's own code is not taken
             Assert.True(oCtl.HavParentCode(sCode, 0));
-            Assert.Equal(lngParent, (long)Get(Get(oCtl, "oModel"), "HItemID"));
+            Assert.Equal(lngParent, (long)DbTest.Field(DbTest.Field(oCtl, "oModel"), "HItemID"));
             Assert.False(oCtl.HavParentCode(sCode, lngParent));
 
             // every field is rewritten (but those the class keeps on modify), and a new code renames
@@ -151,7 +146,7 @@ namespace DAL.Tests
             oParent = Fill(Activator.CreateInstance(tModel), sNew, 0, 100);
             Set(oCtl, "oModel", oParent);
             foreach (string sField in sKept.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                Set(oParent, sField, Get(oOld, sField));
+                Set(oParent, sField, DbTest.Field(oOld, sField));
             Set(oCtl, "HOldNumber", sCode);
             Assert.True(oCtl.ModifyByID(lngParent));
             AssertSame(oParent, sTable, Find(sView, sTable, sNew));
@@ -192,7 +187,7 @@ namespace DAL.Tests
         {
             string sCode = DbTest.NewCode("W");
             DBUtility.ClsGy_Base_View oView = (DBUtility.ClsGy_Base_View)Make(sView);
-            object oWant = Fill(Activator.CreateInstance(Get(oView, "omodel").GetType()), sCode, 0);
+            object oWant = Fill(Activator.CreateInstance(DbTest.Field(oView, "omodel").GetType()), sCode, 0);
             DataTable dt = DbTest.Query("Select * from " + sTable + " Where 1=0");
             List<string> lstCol = new List<string>(), lstValue = new List<string>();
             foreach (FieldInfo f in oWant.GetType().GetFields())
@@ -205,11 +200,11 @@ namespace DAL.Tests
             DbTest.Run("Insert into " + sTable + " (" + string.Join(",", lstCol) + ") values(" + string.Join(",", lstValue) + ")");
 
             Assert.True(oView.GetInfoByNumber(sCode));
-            AssertSame(oWant, sTable, Get(oView, "omodel"));
-            long lngID = (long)Get(Get(oView, "omodel"), "HItemID");
+            AssertSame(oWant, sTable, DbTest.Field(oView, "omodel"));
+            long lngID = (long)DbTest.Field(DbTest.Field(oView, "omodel"), "HItemID");
             oView = (DBUtility.ClsGy_Base_View)Make(sView);
             Assert.True(oView.GetInfoByID(lngID));
-            AssertSame(oWant, sTable, Get(oView, "omodel"));
+            AssertSame(oWant, sTable, DbTest.Field(oView, "omodel"));
 
             Assert.False(oView.GetInfoByNumber(sCode + "X"));
             Assert.False(oView.GetInfoByID(-1));
@@ -350,7 +345,7 @@ namespace DAL.Tests
             string sReturn = "";
             string sUser = DbTest.NewCode("u'");
             DBUtility.ClsGy_Base_Ctl oCtl = (DBUtility.ClsGy_Base_Ctl)Make(sCtl);
-            System.Collections.IList lst = (System.Collections.IList)Get(oCtl, "DetailColl");
+            System.Collections.IList lst = (System.Collections.IList)DbTest.Field(oCtl, "DetailColl");
             Type tLine = lst.GetType().GetGenericArguments()[0];
             Func<long, object> Line = lngKey =>
             {
@@ -369,8 +364,8 @@ namespace DAL.Tests
             object[] oArgs = new object[] { lngFirst, sReturn };
             Assert.True((bool)mShow.Invoke(oCtl, oArgs));
             Assert.Single(lst);
-            Assert.Equal(7L, Get(lst[0], sKey));
-            Assert.Equal(sUser, Get(lst[0], "HUserID"));
+            Assert.Equal(7L, DbTest.Field(lst[0], sKey));
+            Assert.Equal(sUser, DbTest.Field(lst[0], "HUserID"));
 
             // checking a second row for the same user and key stops the first
             Func<string, long, bool> Call = (sMethod, lngID) =>

@@ -12,16 +12,6 @@ namespace DAL.Tests
     /// </summary>
     public class K3A3IFXFTests
     {
-        static readonly Random oRnd = new Random();
-
-        /// <summary>
-        /// An ID (or numeric code) no other test uses.
-        /// </summary>
-        static long NewID()
-        {
-            lock (oRnd) return oRnd.Next(100000000, 2000000000);
-        }
-
         static object[] View(Func<ClsGy_Base_View> Make, string sTable, string sCols, Func<ClsGy_Base_View, string> Show)
         {
             return new object[] { Make, sTable, sCols, Show };
@@ -84,7 +74,7 @@ namespace DAL.Tests
         [Fact]
         public void XFDepartmentIsFoundByCodeInK32()
         {
-            string sNo = NewID().ToString();
+            string sNo = DbTest.NewID().ToString();
             new SQLHelper.ClsCNK32().RunProc("insert into xf.Department (Code,Name) values('" + sNo + "','部门" + sNo + "')");
             ClsXF_Department_View oView = new ClsXF_Department_View();
             Assert.True(oView.GetInfoByNumber(sNo));
@@ -130,7 +120,7 @@ namespace DAL.Tests
         public void CtlAddReplacesTheRowAndDeletes(ClsGy_Base_Ctl oCtl, string sTable, string sTagCol, Action<ClsGy_Base_Ctl, long, string, string> Fill)
         {
             bool bByID = sTable.StartsWith("K3");
-            long lngID = NewID();
+            long lngID = DbTest.NewID();
             string sNo = DbTest.NewCode("E");
             string sWhere = bByID ? "HItemID=" + lngID : "HNumber='" + sNo + "'";
             Fill(oCtl, lngID, sNo, "1");
@@ -184,7 +174,7 @@ namespace DAL.Tests
         [Fact]
         public void IFEmployeesAreListedByGroup()
         {
-            long lngGroup = NewID();
+            long lngGroup = DbTest.NewID();
             string sNo = DbTest.NewCode("G");
             DbTest.Run("insert into if_db.Employee (Code,Name,GroupID,EmpRate,CTPrjID,WorkTypeID,EmpType,PostID,Stopped) values"
                 + "('" + sNo + "2','乙'," + lngGroup + ",1.5,3,4,'计件',5,0),('" + sNo + "1','甲'," + lngGroup + ",1,0,0,'',0,0),"

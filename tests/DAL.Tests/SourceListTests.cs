@@ -8,11 +8,6 @@ namespace DAL.Tests
 {
     public class SourceListTests
     {
-        static int NewID()
-        {
-            return 100000000 + (Guid.NewGuid().GetHashCode() & 0x3FFFFFFF);
-        }
-
         static string Text(string sValue)
         {
             return sValue == null ? "null" : "'" + sValue + "'";
@@ -28,7 +23,7 @@ namespace DAL.Tests
         // one of the program's own bills: its header and iLines lines
         static int AddBill(string sBill, string sCols, string sValues, string sBillNo, string sChecker, int iLines)
         {
-            int lngInterID = NewID();
+            int lngInterID = (int)DbTest.NewID();
             DbTest.Run("insert into " + sBill + "Main (HInterID,HBillNo,HDate,HChecker" + sCols + ") values(" + lngInterID + ",'" + sBillNo + "',now()," + Text(sChecker) + sValues + ")");
             for (int j = 1; j <= iLines; j++)
                 DbTest.Run("insert into " + sBill + "Sub (HInterID,HEntryID) values(" + lngInterID + "," + j + ")");
@@ -44,7 +39,7 @@ namespace DAL.Tests
         public void ListsAuditedBillsOfThePartyNewestFirst(Type oType, string sBill, string sPartyCol, string sPartyTable)
         {
             string sName = DbTest.NewCode("P");
-            int lngParty = NewID();
+            int lngParty = (int)DbTest.NewID();
             DbTest.RunK3("insert into " + sPartyTable + " (FItemID,FNumber,FName) values(" + lngParty + ",'" + sName + "','" + sName + "')");
             string sNo = DbTest.NewCode("B");
             AddBill(sBill, "," + sPartyCol, "," + lngParty, sNo + "1", "tester", 2);
@@ -68,7 +63,7 @@ namespace DAL.Tests
         public void SalesOrdersLeaveOutClosedBillsAndLines()
         {
             string sName = DbTest.NewCode("C");
-            int lngCus = NewID();
+            int lngCus = (int)DbTest.NewID();
             DbTest.RunK3("insert into t_Organization (FItemID,FNumber,FName) values(" + lngCus + ",'" + sName + "','" + sName + "')");
             string sNo = DbTest.NewCode("B");
             int lngOpen = AddBill("Xs_SeOrderBill", ",HCusID", "," + lngCus, sNo + "1", "tester", 2);
@@ -116,13 +111,13 @@ namespace DAL.Tests
         public void ListsK3StockBillsOfTheirTypeByDepartment(Type oType, int iTranType, int iOtherType)
         {
             string sDept = DbTest.NewCode("D");
-            int lngDept = NewID();
+            int lngDept = (int)DbTest.NewID();
             DbTest.RunK3("insert into t_Department (FItemID,FNumber,FName) values(" + lngDept + ",'" + sDept + "','" + sDept + "')");
             string sNo = DbTest.NewCode("B");
             int[] iTypes = { iTranType, iTranType, iOtherType };
             for (int i = 0; i < iTypes.Length; i++)
             {
-                int lngInterID = NewID();
+                int lngInterID = (int)DbTest.NewID();
                 DbTest.RunK3("insert into ICStockBill (FInterID,FBillNo,FTranType,Fdate,FDeptID) values(" + lngInterID + ",'" + sNo + (i + 1) + "'," + iTypes[i] + ",now()," + lngDept + ")");
                 DbTest.RunK3("insert into ICStockBillEntry (FInterID,FEntryID,FQty) values(" + lngInterID + ",1,3)");
             }
@@ -135,12 +130,12 @@ namespace DAL.Tests
         public void ListsK3DeliveryNoticesAndReturnNoticesApart()
         {
             string sName = DbTest.NewCode("C");
-            int lngCus = NewID();
+            int lngCus = (int)DbTest.NewID();
             DbTest.RunK3("insert into t_Organization (FItemID,FNumber,FName) values(" + lngCus + ",'" + sName + "','" + sName + "')");
             string sNo = DbTest.NewCode("B");
             foreach (int iTranType in new[] { 83, 82 })
             {
-                int lngInterID = NewID();
+                int lngInterID = (int)DbTest.NewID();
                 DbTest.RunK3("insert into SEOutStock (FInterID,FBillNo,FTranType,FDate,FCustID) values(" + lngInterID + ",'" + sNo + iTranType + "'," + iTranType + ",now()," + lngCus + ")");
                 DbTest.RunK3("insert into SEOutStockEntry (FInterID,FEntryID,FQty) values(" + lngInterID + ",1,4)");
             }
@@ -154,13 +149,13 @@ namespace DAL.Tests
         public void ListsReleasedBomLinesStillToIssue()
         {
             string sNo = DbTest.NewCode("B");
-            int lngReleased = NewID();
-            int lngPlanned = NewID();
+            int lngReleased = (int)DbTest.NewID();
+            int lngPlanned = (int)DbTest.NewID();
             DbTest.RunK3("insert into PPBom (FInterID,FBillNo,FDate,FStatus) values(" + lngReleased + ",'" + sNo + "1',now(),1),(" + lngPlanned + ",'" + sNo + "2',now(),0)");
             // line 1 is still to issue (a request drawn from another bill type doesn't count); line 2 is all requested,
             // line 3 all issued; a bill not yet released is left out
             DbTest.RunK3("insert into PPBomEntry (FInterID,FEntryID,FQtyMust,FStockQty) values(" + lngReleased + ",1,10,4),(" + lngReleased + ",2,10,0),(" + lngReleased + ",3,10,10),(" + lngPlanned + ",1,10,0)");
-            int lngRequest = NewID();
+            int lngRequest = (int)DbTest.NewID();
             DbTest.Run("insert into Kf_MateOutRequestBillSub (HInterID,HEntryID,HSourceInterID,HSourceEntryID,HSourceBillType,HQty) values("
                 + lngRequest + ",1," + lngReleased + ",2,'88',6)," + "(" + lngRequest + ",2," + lngReleased + ",2,'88',4),(" + lngRequest + ",3," + lngReleased + ",1,'24',10)");
 

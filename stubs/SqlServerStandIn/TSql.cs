@@ -19,7 +19,7 @@ namespace SqlServerStandIn
         // 'text' literals, which the function rewrites leave alone
         private static readonly Regex Literal = new Regex(@"('(?:[^']|'')*')", Opt);
         // with (nolock): reads what other transactions have not committed yet
-        private static readonly Regex NoLock = new Regex(@"\bwith\s*\(\s*nolock\s*\)", Opt);
+        private static readonly Regex NoLock = new Regex(@"\s*\bwith\s*\(\s*nolock\s*\)", Opt);
 
         private static readonly (Regex, string)[] Functions =
         {
@@ -28,7 +28,6 @@ namespace SqlServerStandIn
             (new Regex(@"\bnewid\s*\(\s*\)", Opt), "uuid()"),
             (new Regex(@"\bconvert\s*\(\s*varchar\s*\(\s*10\s*\)\s*,\s*(\w+(?:\s*\(\s*\))?)\s*,\s*120\s*\)", Opt),
                 "date_format($1,'%Y-%m-%d')"),
-            (new Regex(@"\s*\bwith\s*\(\s*nolock\s*\)", Opt), ""),
             // T-SQL ends a number at a keyword ("41Where"); MariaDB reads that as one name
             (new Regex(@"(\d)(where)\b", Opt), "$1 $2"),
         };
@@ -49,6 +48,7 @@ namespace SqlServerStandIn
             for (int i = 0; i < parts.Length; i += 2)
             {
                 dirty |= NoLock.IsMatch(parts[i]);
+                parts[i] = NoLock.Replace(parts[i], "");
                 foreach (var (re, to) in Functions)
                     parts[i] = re.Replace(parts[i], to);
             }

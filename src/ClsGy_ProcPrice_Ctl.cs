@@ -118,9 +118,8 @@ namespace DAL
             try
             {
                 oCn.BeginTran();
-               // Runs before the inserts. If an insert fails, the rollback is meant to undo the
-               // delete as well, which holds only when the base delete shares this connection's
-               // transaction.
+               // Runs before the inserts. The base delete joins this connection's transaction, so
+               // if an insert fails the rollback undoes the delete as well.
                base.DeleteByID(sItemID);
                 foreach (ClsGy_ProcPrice_Model oModel in DetailColl)
                 {

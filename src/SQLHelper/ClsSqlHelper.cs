@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
@@ -7,7 +8,8 @@ namespace SQLHelper
 {
     /// <summary>
     /// 数据库访问：连接串按名称取自配置文件的 connectionStrings，提供者由 DbProviderFactories 给出。
-    /// BeginTran 之后的语句都在该事务中执行，直到 Commit 或 RollBack。
+    /// BeginTran 之后的语句都在该事务中执行，直到 Commit 或 RollBack；同一线程中连接串相同而没有自己事务的对象，
+    /// 其语句也加入该事务。
     /// </summary>
     public class ClsSqlHelper
     {
@@ -15,6 +17,9 @@ namespace SQLHelper
         private string sConnectionString;
         private DbConnection oConnection;
         private DbTransaction oTransaction;
+        // 本线程中各连接串上开着事务的对象
+        [ThreadStatic]
+        private static Dictionary<string, ClsSqlHelper> oOpenTrans;
 
         public ClsSqlHelper(string sConnectionName)
         {
@@ -32,6 +37,10 @@ namespace SQLHelper
         {
             oConnection = OpenConnection();
             oTransaction = oConnection.BeginTransaction();
+            if (oOpenTrans == null)
+                oOpenTrans = new Dictionary<string, ClsSqlHelper>();
+            if (!oOpenTrans.ContainsKey(sConnectionString))
+                oOpenTrans[sConnectionString] = this;
         }
 
         /// <summary>
@@ -82,10 +91,11 @@ namespace SQLHelper
         /// </summary>
         public bool RunProc(string sSQL, ref string sReturn, params DbParameter[] oParas)
         {
-            DbConnection oCn = oTransaction != null ? oConnection : OpenConnection();
+            ClsSqlHelper oTran = TranHolder();
+            DbConnection oCn = oTran != null ? oTran.oConnection : OpenConnection();
             try
             {
-                using (DbCommand oCmd = CreateCommand(oCn, sSQL, oParas))
+                using (DbCommand oCmd = CreateCommand(oCn, oTran, sSQL, oParas))
                 {
                     oCmd.ExecuteNonQuery();
                 }
@@ -99,7 +109,7 @@ namespace SQLHelper
             }
             finally
             {
-                if (oTransaction == null)
+                if (oTran == null)
                     oCn.Dispose();
             }
         }
@@ -126,11 +136,12 @@ namespace SQLHelper
         /// </summary>
         public DataSet RunProcReturn(string sSQL, string sTableName, ref string sReturn, params DbParameter[] oParas)
         {
-            DbConnection oCn = oTransaction != null ? oConnection : OpenConnection();
+            ClsSqlHelper oTran = TranHolder();
+            DbConnection oCn = oTran != null ? oTran.oConnection : OpenConnection();
             try
             {
                 DataSet Ds = new DataSet();
-                using (DbCommand oCmd = CreateCommand(oCn, sSQL, oParas))
+                using (DbCommand oCmd = CreateCommand(oCn, oTran, sSQL, oParas))
                 using (DbDataAdapter oAdapter = oFactory.CreateDataAdapter())
                 {
                     oAdapter.SelectCommand = oCmd;
@@ -147,7 +158,7 @@ namespace SQLHelper
             }
             finally
             {
-                if (oTransaction == null)
+                if (oTran == null)
                     oCn.Dispose();
             }
         }
@@ -171,17 +182,33 @@ namespace SQLHelper
             return oCn;
         }
 
-        private DbCommand CreateCommand(DbConnection oCn, string sSQL, DbParameter[] oParas)
+        /// <summary>
+        /// 语句所在事务的持有者：自己，或本线程中同一连接串上开着事务的另一对象；没有时为 null
+        /// </summary>
+        private ClsSqlHelper TranHolder()
+        {
+            ClsSqlHelper oHolder = null;
+            if (oTransaction != null)
+                return this;
+            if (oOpenTrans != null)
+                oOpenTrans.TryGetValue(sConnectionString, out oHolder);
+            return oHolder;
+        }
+
+        private DbCommand CreateCommand(DbConnection oCn, ClsSqlHelper oTran, string sSQL, DbParameter[] oParas)
         {
             DbCommand oCmd = oCn.CreateCommand();
             oCmd.CommandText = sSQL;
-            oCmd.Transaction = oTransaction;
+            oCmd.Transaction = oTran != null ? oTran.oTransaction : null;
             oCmd.Parameters.AddRange(oParas);
             return oCmd;
         }
 
         private void EndTran()
         {
+            ClsSqlHelper oHolder;
+            if (oOpenTrans != null && oOpenTrans.TryGetValue(sConnectionString, out oHolder) && oHolder == this)
+                oOpenTrans.Remove(sConnectionString);
             oTransaction = null;
             if (oConnection != null)
                 oConnection.Dispose();

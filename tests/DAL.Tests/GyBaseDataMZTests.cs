@@ -335,6 +335,22 @@ namespace DAL.Tests
             Assert.Equal(16.0, ClsPub.isDoule(DbTest.Query("Select HPrice from Gy_ProcPrice Where HItemID=" + LastID("Gy_ProcPrice", "HMaterID=" + lngMater)).Rows[0][0]));
         }
 
+        [Fact]
+        public void ProcPriceModifyThatFailsAfterItsDeleteKeepsTheStoredRow()
+        {
+            long lngMater = DbTest.NewID();
+            ClsGy_ProcPrice_Ctl oCtl = new ClsGy_ProcPrice_Ctl();
+            oCtl.DetailColl.Add(Price(lngMater, 12.5));
+            Assert.True(oCtl.AddNew());
+            long lngID = LastID("Gy_ProcPrice", "HMaterID=" + lngMater);
+
+            // the second line's price is no number, so its insert fails after the base delete
+            oCtl.DetailColl.Add(Price(lngMater, double.NaN));
+            Assert.ThrowsAny<Exception>(() => oCtl.ModifyByID(lngID));
+            Assert.Equal(1, DbTest.Count("Gy_ProcPrice", "HItemID=" + lngID));
+            Assert.Equal(1, DbTest.Count("Gy_ProcPrice", "HMaterID=" + lngMater));
+        }
+
         [Theory]
         [InlineData("ClsGy_UserGroupRelation_Ctl", "Gy_UserGroupRelation", "HGroupID")]
         [InlineData("ClsGy_UserCustomerRelation_Ctl", "Gy_UserCustomerRelation", "HCusID")]

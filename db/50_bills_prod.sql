@@ -619,11 +619,11 @@ CREATE OR REPLACE TABLE Sc_ICMOSortBill_Group (
   HEmpID bigint NOT NULL DEFAULT 0
 );
 
--- 生产计划排程列表：每个生产任务单、分割号的派工（表 Sc_ICMOSortBill_Group 属生产单据）；排程表不记日期和状态
+-- 生产计划排程列表：每个生产任务单、分割号的派工（表 Sc_ICMOSortBill_Group 属生产单据）；日期为K3生产任务单的计划开工日期，排程表不记状态
 CREATE OR REPLACE VIEW h_v_Sc_ICMOSortBillList AS
 SELECT g.HICMOInterID AS HMainID, g.HICMOBillNo AS 生产任务单号, g.HSplitNO AS 分割号, g.HGroupID,
-  CAST(NULL AS datetime) AS 日期, '' AS 备料状态, '' AS 执行确认
-FROM Sc_ICMOSortBill_Group g;
+  m.FPlanCommitDate AS 日期, '' AS 备料状态, '' AS 执行确认
+FROM Sc_ICMOSortBill_Group g LEFT JOIN k3.ICMO m ON m.FInterID = g.HICMOInterID;
 
 -- 生产质量汇报单明细表
 CREATE OR REPLACE TABLE Sc_QualityReportBillSub_WMS (

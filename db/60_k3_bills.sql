@@ -116,12 +116,12 @@ BEGIN
   DEALLOCATE PREPARE h_stmt;
 END$$
 
--- 生产领料单保存后，领料申请单分录的关联数量 = 引用它的领料单（24）分录数量合计
+-- 生产领料单保存后，领料申请单分录的关联数量 = 以它为源单（1214）的领料单（24）分录数量合计
 CREATE OR REPLACE PROCEDURE h_p_Kf_MateOutBillRelationQty_K3(IN FInterID int)
 BEGIN
   UPDATE hdb.Kf_MateOutRequestBillSub s SET HRelationQty = IFNULL((SELECT SUM(e.FQty) FROM ICStockBillEntry e
       JOIN ICStockBill b ON b.FInterID = e.FInterID AND b.FTranType = 24
-      WHERE e.FSourceInterId = s.HInterID AND e.FSourceEntryID = s.HEntryID), 0)
+      WHERE e.FSourceTranType = '1214' AND e.FSourceInterId = s.HInterID AND e.FSourceEntryID = s.HEntryID), 0)
   WHERE s.HInterID IN (SELECT e2.FSourceInterId FROM ICStockBillEntry e2 WHERE e2.FInterID = FInterID);
 END$$
 

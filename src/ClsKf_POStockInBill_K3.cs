@@ -105,7 +105,7 @@ namespace DAL
                 }
                 else
                 {
-                    oCnK3.RunProc("EXEC h_p_K3_UpdateBillRelateData_POStockIn " + omodel.HInterID.ToString());
+                    oCnK3.RunProc("EXEC h_p_K3_UpdateBillRelateData_POStockInByCheck " + omodel.HInterID.ToString());
                 }
 
                 sReturn = "修改单据成功！";

@@ -164,10 +164,13 @@ namespace DAL.Tests
             Assert.True(ClsPub.isBool(Value("OA_EmpMessageBillMain", "HReadFlag", "HInterID=" + lngID)));
             Assert.NotEqual("", Value("OA_EmpMessageBillMain", "HReadDate", "HInterID=" + lngID));
 
-            long lngICMO = ClsPub.CreateBillID("3708", ref sReturn);
+            long lngICMO = DbTest.NewID();
             string sICMONo = DbTest.NewCode("WORK");
             DbTest.Run("insert into Sc_ICMOSortBill_Group (HICMOInterID,HICMOBillNo,HSplitNO,HEmpID) values (" + lngICMO + ",'" + sICMONo + "','1',7)");
+            // the plan date is the K3 production order's plan start
+            DbTest.RunK3("insert into ICMO (FInterID,FBillNo,FPlanCommitDate) values (" + lngICMO + ",'" + sICMONo + "','2026-03-05')");
             Assert.True(oBill.GetICMOSortInfoByID(lngICMO, ref sReturn));
+            Assert.StartsWith("计划日期：" + new DateTime(2026, 3, 5).ToShortDateString() + "\r\n", oBill.omodel.HDescription);
             Assert.Contains("生产任务单号：" + sICMONo, oBill.omodel.HDescription);
             Assert.False(oBill.GetICMOSortInfoByID(-lngICMO, ref sReturn));
             Assert.Equal("单据未找到！", sReturn);

@@ -74,9 +74,10 @@ namespace DAL.Tests
             Assert.False(oBill.IsExistBillNo(ref sReturn, sBillNo, Modify, lngID));
             Assert.False(oBill.IsExistBillNo(ref sReturn, sBillNo + "X", Add, 0));
 
-            // a modified bill keeps its two lines
+            // a modified bill keeps its two lines, and its source type
             oShow.DetailColl[0].HQty = 9;
             Assert.True(oShow.ModifyBill(lngID, ref sReturn));
+            Assert.Equal(sSourceType, K3Row("select FSelTranType from ICStockBill where FInterID=" + lngID)[0].ToString());
             Assert.True(oShow.ShowBill(lngID, ref sReturn));
             Assert.Equal(2, oShow.DetailColl.Count);
             Assert.Equal(9, oShow.DetailColl[0].HQty);
@@ -263,6 +264,10 @@ namespace DAL.Tests
         public void MateOutAddShowModifyDelete()
         {
             long lngRequest = NewRequest(10);
+            // an issue-bill line of another source type with the same IDs is not counted
+            long lngOther = DbTest.NewID();
+            DbTest.RunK3("insert into ICStockBill (FInterID,FTranType) values (" + lngOther + ",24)");
+            DbTest.RunK3("insert into ICStockBillEntry (FInterID,FEntryID,FQty,FSourceTranType,FSourceInterId,FSourceEntryID) values (" + lngOther + ",1,5,'85'," + lngRequest + ",1)");
             ClsKf_MateOutBill_K3 oBill = NewMateOut(lngRequest, 3, 4);
             string sReturn = "";
             Assert.True(oBill.AddBill(ref sReturn), sReturn);

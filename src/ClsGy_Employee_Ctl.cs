@@ -284,6 +284,7 @@ namespace DAL
                     ",HSalaryLev='" + SqlText(oModel.HSalaryLev) +
                     "',HContractYear=" + oModel.HContractYear.ToString() +
                     ",HInsuranceStatus=" + Convert.ToString(oModel.HInsuranceStatus ? 1 : 0) +
+                    ",HSignStatus=" + Convert.ToString(oModel.HSignStatus ? 1 : 0) +
                     ",HBirthday='" + oModel.HBirthDay +
                     "',HGradDate='" + oModel.HGradDate +
                     "',HInsuranceDate='" + oModel.HInsuranceDate +
@@ -324,6 +325,7 @@ namespace DAL
                     "',HDimissionDate='" + oModel.HDimissionDate.ToShortDateString() +
                     "',HRelDate='" + oModel.HRelDate.ToShortDateString() +
                     "',HInComDate='" + oModel.HInComDate.ToShortDateString() +
+                    "',HSignDate='" + oModel.HSignDate.ToShortDateString() +
                     "',HPostID =" + oModel.HPostID.ToString() +
                     ",HDutyID =" + oModel.HDutyID.ToString() +
                     ",HDormID =" + oModel.HDormID.ToString() +

@@ -185,17 +185,15 @@ namespace DAL
                 omodel.HHelpCode = DS.Tables[0].Rows[0]["HHelpCode"].ToString().Trim();
                 omodel.HOverType = (bool)DS.Tables[0].Rows[0]["HOverType"];
                 omodel.HStopwagesFlag = (bool)DS.Tables[0].Rows[0]["HStopwagesFlag"];
-                // Convert.ToDateTime on a null column's empty string throws FormatException, so
-                // every one of these date columns must hold a value for the record to load.
-                omodel.HBirthDay = Convert.ToDateTime(DS.Tables[0].Rows[0]["HBirthDay"].ToString().Trim());//生日
-                omodel.HGradDate = Convert.ToDateTime(DS.Tables[0].Rows[0]["HGradDate"].ToString().Trim());//毕业日期
-                omodel.HInsuranceDate = Convert.ToDateTime(DS.Tables[0].Rows[0]["HInsuranceDate"].ToString().Trim());//保险缴纳日期
-                omodel.HContractBDate = Convert.ToDateTime(DS.Tables[0].Rows[0]["HContractBDate"].ToString().Trim());//劳动合同起始日期
-                omodel.HContractEDate = Convert.ToDateTime(DS.Tables[0].Rows[0]["HContractEDate"].ToString().Trim());//劳动合同终止日期
-                omodel.HJobCardEDate = Convert.ToDateTime(DS.Tables[0].Rows[0]["HJobCardEDate"].ToString().Trim());//到期上岗证时间
-                omodel.HCheckCardEDate = Convert.ToDateTime(DS.Tables[0].Rows[0]["HCheckCardEDate"].ToString().Trim());//到期验范证时间
-                omodel.HStayCardEDate = Convert.ToDateTime(DS.Tables[0].Rows[0]["HStayCardEDate"].ToString().Trim());//到期暂住证号日期
-                omodel.HHealthCardEDate = Convert.ToDateTime(DS.Tables[0].Rows[0]["HHealthCardEDate"].ToString().Trim());//到期健康证时间
+                omodel.HBirthDay = ClsPub.isDate(DS.Tables[0].Rows[0]["HBirthDay"]);//生日
+                omodel.HGradDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HGradDate"]);//毕业日期
+                omodel.HInsuranceDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HInsuranceDate"]);//保险缴纳日期
+                omodel.HContractBDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HContractBDate"]);//劳动合同起始日期
+                omodel.HContractEDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HContractEDate"]);//劳动合同终止日期
+                omodel.HJobCardEDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HJobCardEDate"]);//到期上岗证时间
+                omodel.HCheckCardEDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HCheckCardEDate"]);//到期验范证时间
+                omodel.HStayCardEDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HStayCardEDate"]);//到期暂住证号日期
+                omodel.HHealthCardEDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HHealthCardEDate"]);//到期健康证时间
                 
                 
                 // The isLong/isBool/isSingle helpers are used for columns that may be null, unlike
@@ -238,14 +236,13 @@ namespace DAL
                 omodel.HInsuranceNo = DS.Tables[0].Rows[0]["HInsuranceNo"].ToString().Trim();//保险账号
                 omodel.HJobCardNo = DS.Tables[0].Rows[0]["HJobCardNo"].ToString().Trim();//上岗证号
                 omodel.HArchivesNo = DS.Tables[0].Rows[0]["HArchivesNo"].ToString().Trim();//档案号
-                omodel.HInComDate = Convert.ToDateTime(DS.Tables[0].Rows[0]["HInComDate"].ToString().Trim());//入厂日期
-                omodel.HRelDate = Convert.ToDateTime(DS.Tables[0].Rows[0]["HRelDate"].ToString().Trim());//转正日期
-                omodel.HDimissionDate = Convert.ToDateTime( DS.Tables[0].Rows[0]["HDimissionDate"].ToString().Trim());//离职日期
+                omodel.HInComDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HInComDate"]);//入厂日期
+                omodel.HRelDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HRelDate"]);//转正日期
+                omodel.HDimissionDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HDimissionDate"]);//离职日期
+                omodel.HSignDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HSignDate"]);//合同签订日期
                 omodel.HLinkPhone = DS.Tables[0].Rows[0]["HLinkPhone"].ToString().Trim();//电话
                 omodel.HSex = DS.Tables[0].Rows[0]["HSex"].ToString().Trim();//性别
                 omodel.HIDCard = DS.Tables[0].Rows[0]["HIDCard"].ToString().Trim();//身份证号
-                // Overwrites the HBirthDay set earlier from Convert.ToDateTime; only this later
-                // isDate value survives.
                 omodel.HBirthDay = ClsPub.isDate(DS.Tables[0].Rows[0]["HBirthDay"]);
                 omodel.HPostID = ClsPub.isLong(DS.Tables[0].Rows[0]["HPostID"].ToString());
                 omodel.HMobilePhone = DS.Tables[0].Rows[0]["HMobilePhone"].ToString().Trim();

@@ -341,10 +341,17 @@ namespace DAL.Tests
             oCtl.oModel = oView.omodel;
             oCtl.oModel.HNumber = sNew;
             oCtl.oModel.HBasePay = 3000;
+            oCtl.oModel.HSignStatus = true;
+            oCtl.oModel.HSignDate = new DateTime(2026, 2, 3);
             oCtl.HOldNumber = sParent;
             Assert.True(oCtl.ModifyByID(lngParent));
             Assert.True(oView.GetInfoByID(lngParent));
-            Assert.Equal(sNew + "|3000|1990-05-06", oView.omodel.HNumber + "|" + oView.omodel.HBasePay + "|" + oView.omodel.HBirthDay.ToString("yyyy-MM-dd"));
+            Assert.Equal(sNew + "|3000|1990-05-06|True|2026-02-03", oView.omodel.HNumber + "|" + oView.omodel.HBasePay + "|" + oView.omodel.HBirthDay.ToString("yyyy-MM-dd") + "|" + oView.omodel.HSignStatus + "|" + oView.omodel.HSignDate.ToString("yyyy-MM-dd"));
+
+            // an employee still employed has no dismissal date and still loads
+            DbTest.Run("update Gy_Employee set HDimissionDate=null,HGradDate=null where HItemID=" + lngParent);
+            Assert.True(oView.GetInfoByID(lngParent));
+            Assert.Equal(DateTime.MinValue, oView.omodel.HDimissionDate);
             Assert.True(oView.GetInfoByNumber(sNew + ".01"));
 
             // the group's active employees, in code order; a stopped one is left out

@@ -83,7 +83,7 @@ namespace DAL
                     // Dates go in through ToShortDateString, so their text follows the client
                     // culture. Numbers are concatenated as they are, and booleans are written as 1
                     // or 0.
-                    oCn.RunProc("Insert into Gy_ProcPrice " + " (HMaterID,HProcID,HSourceID,HBeginDate,HEndDate,HCostFlag,HFlowFlag,HPayFlag,HDeptID,HPrice,HStopflag,HRemark,HMaker,HMakeDate) "
+                    oCn.RunProc("Insert into Gy_ProcPrice " + " (HMaterID,HProcID,HSourceID,HBeginDate,HEndDate,HCostFlag,HFlowFlag,HPayFlag,HDeptID,HPrice,HStopflag,HRemark,HMaker,HMakeDate,HFixPrice,HBadPrice,HWasterPrice) "
                                                             + " values("
                                                             +oModel.HMaterID +","
                                                             +oModel.HProcID +","
@@ -98,7 +98,10 @@ namespace DAL
                                                             +Convert.ToString(oModel.HStopflag ? 1 : 0) + ",'"
                                                             + (oModel.HRemark ?? "").Replace("'", "''") +"','"
                                                             +(oModel.HMaker ?? "").Replace("'", "''") +"','"
-                                                            +(oModel.HMakeDate ?? "").Replace("'", "''")   +"') ");
+                                                            +(oModel.HMakeDate ?? "").Replace("'", "''")   +"',"
+                                                            +oModel.HFixPrice +","
+                                                            +oModel.HBadPrice +","
+                                                            +oModel.HWasterPrice +") ");
                 }
                     oCn.Commit();
                     return true;
@@ -123,7 +126,7 @@ namespace DAL
                base.DeleteByID(sItemID);
                 foreach (ClsGy_ProcPrice_Model oModel in DetailColl)
                 {
-                    oCn.RunProc("Insert into Gy_ProcPrice " + " (HMaterID,HProcID,HSourceID,HBeginDate,HEndDate,HCostFlag,HFlowFlag,HPayFlag,HDeptID,HPrice,HStopflag,HRemark,HMaker,HMakeDate) "
+                    oCn.RunProc("Insert into Gy_ProcPrice " + " (HMaterID,HProcID,HSourceID,HBeginDate,HEndDate,HCostFlag,HFlowFlag,HPayFlag,HDeptID,HPrice,HStopflag,HRemark,HMaker,HMakeDate,HFixPrice,HBadPrice,HWasterPrice) "
                                                             + " values("
                                                             +oModel.HMaterID +","
                                                             +oModel.HProcID +","
@@ -138,7 +141,10 @@ namespace DAL
                                                             +Convert.ToString(oModel.HStopflag ? 1 : 0) + ",'"
                                                             + (oModel.HRemark ?? "").Replace("'", "''") +"','"
                                                             +(oModel.HMaker ?? "").Replace("'", "''") +"','"
-                                                            +(oModel.HMakeDate ?? "").Replace("'", "''")   +"') ");
+                                                            +(oModel.HMakeDate ?? "").Replace("'", "''")   +"',"
+                                                            +oModel.HFixPrice +","
+                                                            +oModel.HBadPrice +","
+                                                            +oModel.HWasterPrice +") ");
                 }
                     oCn.Commit();
                     return true;

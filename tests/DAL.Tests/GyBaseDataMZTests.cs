@@ -278,6 +278,7 @@ namespace DAL.Tests
             oModel.HCostFlag = true;
             oModel.HPayFlag = true;
             oModel.HPrice = dPrice;
+            oModel.HFixPrice = (float)dPrice / 4;
             oModel.HMaker = "tester";
             oModel.HMakeDate = DateTime.Today.ToShortDateString();
             return oModel;
@@ -301,6 +302,7 @@ namespace DAL.Tests
             Assert.True(oCtl.ShowBill(lngFirst, ref sReturn));
             Assert.Single(oCtl.DetailColl);
             Assert.Equal(12.5, oCtl.DetailColl[0].HPrice);
+            Assert.Equal(3.125, oCtl.DetailColl[0].HFixPrice);
             Assert.True(oCtl.DetailColl[0].HCostFlag);
             Assert.False(oCtl.DetailColl[0].HFlowFlag);
             Assert.Equal(DateTime.Today, oCtl.DetailColl[0].HEndDate);
@@ -332,7 +334,7 @@ namespace DAL.Tests
             oCtl.DetailColl.Add(Price(lngMater, 16));
             Assert.True(oCtl.ModifyByID(lngSecond));
             Assert.Equal(0, DbTest.Query("Select * from Gy_ProcPrice Where HItemID=" + lngSecond).Rows.Count);
-            Assert.Equal(16.0, ClsPub.isDoule(DbTest.Query("Select HPrice from Gy_ProcPrice Where HItemID=" + LastID("Gy_ProcPrice", "HMaterID=" + lngMater)).Rows[0][0]));
+            Assert.Equal("16|4", string.Join("|", DbTest.Query("Select HPrice,HFixPrice from Gy_ProcPrice Where HItemID=" + LastID("Gy_ProcPrice", "HMaterID=" + lngMater)).Rows[0].ItemArray));
         }
 
         [Fact]

@@ -98,7 +98,7 @@ namespace DAL.Tests
         [InlineData("ClsGy_PaperSort_Ctl", "ClsGy_PaperSort_View", "Gy_PaperSort")]
         [InlineData("ClsGy_Port_Ctl", "ClsGy_Port_View", "Gy_Port")]
         [InlineData("ClsGy_ProcComm_Ctl", "ClsGy_ProcComm_View", "Gy_ProcComm")]
-        [InlineData("ClsGy_Process_Ctl", "ClsGy_Process_View", "Gy_Process", "HFixPrice,HOverFixPrice")]
+        [InlineData("ClsGy_Process_Ctl", "ClsGy_Process_View", "Gy_Process")]
         [InlineData("ClsGy_ProdType_Ctl", "ClsGy_ProdType_View", "Gy_ProdType")]
         [InlineData("ClsGy_RepairCheck_Ctl", "ClsGy_RepairCheck_View", "Gy_RepairCheck")]
         [InlineData("ClsGy_Repair_Ctl", "ClsGy_Repair_View", "Gy_Repair")]
@@ -115,7 +115,7 @@ namespace DAL.Tests
         [InlineData("ClsGy_Source_Ctl", null, "Gy_Source")]
         [InlineData("ClsGy_StockPlace_Ctl", null, "Gy_StockPlace")]
         [InlineData("ClsXt_BillSourceSet_Ctl", null, "Xt_BillSourceSet")]
-        public void AddFindModifyAndDelete(string sCtl, string sView, string sTable, string sKept = "")
+        public void AddFindModifyAndDelete(string sCtl, string sView, string sTable)
         {
             string sCode = DbTest.NewCode("M");
             DBUtility.ClsGy_Base_Ctl oCtl = (DBUtility.ClsGy_Base_Ctl)Make(sCtl);
@@ -139,14 +139,10 @@ namespace DAL.Tests
             Assert.Equal(lngParent, (long)DbTest.Field(DbTest.Field(oCtl, "oModel"), "HItemID"));
             Assert.False(oCtl.HavParentCode(sCode, lngParent));
 
-            // every field is rewritten (but those the class keeps on modify), and a new code renames
-            // the child's code with it
+            // every field is rewritten, and a new code renames the child's code with it
             string sNew = DbTest.NewCode("N");
-            object oOld = oParent;
             oParent = Fill(Activator.CreateInstance(tModel), sNew, 0, 100);
             Set(oCtl, "oModel", oParent);
-            foreach (string sField in sKept.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                Set(oParent, sField, DbTest.Field(oOld, sField));
             Set(oCtl, "HOldNumber", sCode);
             Assert.True(oCtl.ModifyByID(lngParent));
             AssertSame(oParent, sTable, Find(sView, sTable, sNew));

@@ -55,7 +55,8 @@ namespace DAL
             
             try
             {
-                long lngVchInterID = 0;
+                // FBillerID takes the K3 user id of the maker, 0 when no K3 user has that name.
+                long lngBillerID = ClsPub.isLong(oCnK3.RunProcReturn("select isnull(max(fuserid),0) from t_User where fname=@HMaker", "t_User", ref ClsPub.sExeReturnInfo, oCnK3.CreatePara("@HMaker", omodel.HMaker ?? "")).Tables[0].Rows[0][0]);
                 oCnK3.BeginTran();
                 // Modify is a full replace: the header and every entry row for this FInterID are
                 // deleted and then inserted again from omodel and DetailColl. Entries left out of
@@ -74,7 +75,7 @@ namespace DAL
                             "Fdate,FSupplyID,FCheckDate,FFManagerID,FSManagerID,FBillerID,FDeptID,FBillTypeID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4," +
                             "FMultiCheckDate5,FVchInterID,FMultiCheckDate6,FPOOrdBillNo,FRelateBrID,FSelTranType,FBrID,FManagerID,FEmpID,FExplanation,FNote)" +
                             " VALUES (" + omodel.HInterID.ToString() + ",'" + SqlText(omodel.HBillNo) + "','0',29,0,0,1,1,0,'" + omodel.HDate.ToShortDateString() + "'," +
-                            omodel.HSupplyID + ",Null," + omodel.HFManagerID + "," + omodel.HManagerID + "," + lngVchInterID.ToString () + "," + omodel.HDeptID.ToString() +
+                            omodel.HSupplyID + ",Null," + omodel.HFManagerID + "," + omodel.HManagerID + "," + lngBillerID.ToString() + "," + omodel.HDeptID.ToString() +
                             ",0,Null,Null,Null,Null,Null,0,Null,'',0,0,0," + omodel.HManagerID + "," + omodel.HEmpID + 
                             ",'" + SqlText(omodel.HExplanation) + "','" + SqlText(omodel.HRemark) + "') ");
 
@@ -133,7 +134,8 @@ namespace DAL
             
             try
             {
-                long lngVchInterID = 0;
+                // FBillerID takes the K3 user id of the maker, 0 when no K3 user has that name.
+                long lngBillerID = ClsPub.isLong(oCnK3.RunProcReturn("select isnull(max(fuserid),0) from t_User where fname=@HMaker", "t_User", ref ClsPub.sExeReturnInfo, oCnK3.CreatePara("@HMaker", omodel.HMaker ?? "")).Tables[0].Rows[0][0]);
                 // The new FInterID is fetched from GetICMaxNumOld before BeginTran, so this call
                 // runs outside the transaction, and a later rollback does not return the number it
                 // handed out.
@@ -149,7 +151,7 @@ namespace DAL
                             "Fdate,FSupplyID,FCheckDate,FFManagerID,FSManagerID,FBillerID,FDeptID,FBillTypeID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4," +
                             "FMultiCheckDate5,FVchInterID,FMultiCheckDate6,FPOOrdBillNo,FRelateBrID,FSelTranType,FBrID,FManagerID,FEmpID,FExplanation,FNote)" +
                             " VALUES (" + omodel.HInterID.ToString() + ",'" + SqlText(omodel.HBillNo) + "','0',29,0,0,1,1,0,'" + omodel.HDate.ToShortDateString() + "'," +
-                            omodel.HSupplyID + ",Null," + omodel.HFManagerID + "," + omodel.HManagerID + "," + lngVchInterID.ToString () + "," + omodel.HDeptID.ToString() +
+                            omodel.HSupplyID + ",Null," + omodel.HFManagerID + "," + omodel.HManagerID + "," + lngBillerID.ToString() + "," + omodel.HDeptID.ToString() +
                             ",0,Null,Null,Null,Null,Null,0,Null,'',0,0,0," + omodel.HManagerID + "," + omodel.HEmpID +
                             ",'" + SqlText(omodel.HExplanation) + "','" + SqlText(omodel.HRemark) + "') ");
 

@@ -150,13 +150,15 @@ namespace DAL.Tests
             oBill.omodel.HDate = new DateTime(2026, 1, 7);
             oBill.omodel.HSupplyID = 4;
             oBill.omodel.HRemark = "other";
+            oBill.omodel.HMaker = "tester";
             for (int i = 1; i <= 2; i++)
                 oBill.DetailColl.Add(new ClsKf_OtherOutBillSub_K3 { HEntryID = i, HMaterID = 400 + i, HUnitID = 3, HQty = i, HQtyMust = i, HAuxqty = i, HAuxprice = 3, HAmount = 3 * i, HDCStockID = 8, HBatchNo = "O" + i });
             Assert.True(oBill.AddBill(ref sReturn), sReturn);
             long lngID = oBill.omodel.HInterID;
 
+            oBill.omodel.HMaker = "";
             Assert.True(oBill.ShowBill(lngID, ref sReturn));
-            Assert.Equal("other", oBill.omodel.HRemark);
+            Assert.Equal("other|tester", oBill.omodel.HRemark + "|" + oBill.omodel.HMaker);
             Assert.Equal(4, oBill.omodel.HSupplyID);
             Assert.True(oBill.omodel.HRedBlueFlag);
             Assert.Equal(2, oBill.DetailColl.Count);

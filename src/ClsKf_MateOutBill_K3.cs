@@ -373,10 +373,11 @@ namespace DAL
         {
             try
             {
-                // Only the header row is deleted here, and on failure the exception is thrown
-                // again after rollback.
+                // The header and its entry rows are deleted, and on failure the exception is
+                // thrown again after rollback.
                 oCnK3.BeginTran();
                 oCnK3.RunProc("Delete From  icstockbill where FInterID=" + lngBillKey);
+                oCnK3.RunProc("Delete From ICStockBillEntry where FInterID=" + lngBillKey);
                 sReturn = "删除单据成功！";
                 oCnK3.Commit();
                 return true;

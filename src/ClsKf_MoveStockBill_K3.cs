@@ -321,6 +321,7 @@ namespace DAL
             {
                 ((ClsSqlHelper)oCnK3).BeginTran();//事务开始
                 ((ClsSqlHelper)oCnK3).RunProc("Delete From  icstockbill where FInterID=" + lngBillKey.ToString());
+                ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBillEntry where FInterID=" + lngBillKey.ToString());
                 sReturn = "删除单据成功！";
                 ((ClsSqlHelper)oCnK3).Commit();
                 return true;

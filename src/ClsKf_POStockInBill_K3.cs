@@ -284,8 +284,8 @@ namespace DAL
         }
 
         /// <summary>
-        /// Deletes only the ICStockBill header row, inside its own transaction. On failure it rolls
-        /// back and rethrows.
+        /// Deletes the ICStockBill header and its entry rows, inside one transaction. On failure it
+        /// rolls back and rethrows.
         /// </summary>
         public virtual bool DeleteBill(long lngBillKey, ref string sReturn)
         {
@@ -294,6 +294,7 @@ namespace DAL
             {
                 oCnK3.BeginTran();
                 oCnK3.RunProc("Delete From  icstockbill where FInterID=" + lngBillKey.ToString());
+                oCnK3.RunProc("Delete From ICStockBillEntry where FInterID=" + lngBillKey.ToString());
                 sReturn = "删除单据成功！";
                 oCnK3.Commit();
                 return true;

@@ -83,6 +83,7 @@ namespace DAL.Tests
             Assert.Equal(9, oShow.DetailColl[0].HQty);
 
             Assert.True(oShow.DeleteBill(lngID, ref sReturn));
+            Assert.Null(K3Row("select FInterID from ICStockBillEntry where FInterID=" + lngID));
             Assert.False(oShow.ShowBill(lngID, ref sReturn));
         }
 
@@ -123,6 +124,7 @@ namespace DAL.Tests
             Assert.True(oBill.ShowBill(lngID, ref sReturn));
             Assert.Single(oBill.DetailColl);
             Assert.True(oBill.DeleteBill(lngID, ref sReturn));
+            Assert.Null(K3Row("select FInterID from ICStockBillEntry where FInterID=" + lngID));
             Assert.False(oBill.ShowBill(lngID, ref sReturn));
 
             // the hand-held's scanned lines of this number become the bill's lines, out of the header's warehouse
@@ -211,6 +213,7 @@ namespace DAL.Tests
             Assert.Equal(2, oBill.DetailColl.Count);
             Assert.Equal(5, oBill.DetailColl[1].HQty);
             Assert.True(oBill.DeleteBill(lngID, ref sReturn));
+            Assert.Null(K3Row("select FInterID from ICStockBillEntry where FInterID=" + lngID));
             Assert.False(oBill.ShowBill(lngID, ref sReturn));
 
             // the hand-held: a scanned barcode's line, then the bill from the scanned lines of its number
@@ -294,6 +297,7 @@ namespace DAL.Tests
             Assert.True(oShow.ModifyBill(lngID, ref sReturn), sReturn);
             Assert.Equal(9, Relation(lngRequest));
             Assert.True(oShow.DeleteBill(lngID, ref sReturn));
+            Assert.Null(K3Row("select FInterID from ICStockBillEntry where FInterID=" + lngID));
             Assert.False(oShow.ShowBill(lngID, ref sReturn));
         }
 

@@ -200,9 +200,9 @@ namespace DAL
                     sReMoney = ClsPub.isDoule(Ds.Tables[0].Rows[0]["HMoney"]);
 
 
-                    // Sums amounts already recorded against the same source across all change
-                    // bills of this file, including lines already saved for this bill.
-                    Ds = ((ClsSqlHelper)oCn).RunProcReturn("select sum(b.HRelationMoney) HRelationMoney from OA_FileChangeRequestBillMain a INNER JOIN  OA_FileChangeRequestBillSub b on b.HInterID =a.HInterID where a.HFileInterID =" + omodel.HFileInterID + " and b.HSourceInterID =" + DModelColl[i].HSourceInterID.ToString(), "");
+                    // Sums amounts already recorded against the same source across the other
+                    // change bills of this file, excluding lines already saved for this bill.
+                    Ds = ((ClsSqlHelper)oCn).RunProcReturn("select sum(b.HRelationMoney) HRelationMoney from OA_FileChangeRequestBillMain a INNER JOIN  OA_FileChangeRequestBillSub b on b.HInterID =a.HInterID where a.HFileInterID =" + omodel.HFileInterID + " and a.HInterID<>" + omodel.HInterID.ToString() + " and b.HSourceInterID =" + DModelColl[i].HSourceInterID.ToString(), "");
 
                     // A SUM query always returns one row, so this skip only matters if the query
                     // returns none; when nothing matches, the total comes back null.
@@ -263,7 +263,7 @@ namespace DAL
 
 
 
-                ((ClsSqlHelper)oCn).RunProc("update OA_FileChangeRequestBillSub set HCloseMan='" + SafeSql(sUser) + "',HEntryCloseDate='" + SafeSql(sDate) + "'  Where HInterID IN(Select a.HSourceInterID from OA_FileChangeRequestBillSub a Where a.HCloseType=0 and   a.HInterID=" + HInterID + " and a.HSourceInterID<>0)");
+                ((ClsSqlHelper)oCn).RunProc("update OA_FileChangeRequestBillSub set HCloseMan='" + SafeSql(sUser) + "',HEntryCloseDate='" + SafeSql(sDate) + "'  Where HCloseType=0 and HInterID=" + HInterID + " and HSourceInterID<>0");
                 ((ClsSqlHelper)oCn).RunProc("update OA_FileBillSub set HCloseMan1='" + SafeSql(sUser) + "',HEntryCloseDate1='" + SafeSql(sDate) + "',HCloseType1=1 where HInterID IN(Select a.HSourceInterID from OA_FileChangeRequestBillSub a Where a.HCloseType=0 and  a.HInterID=" + HInterID + " and a.HSourceInterID<>0)");
                 //更新文件单据状态
                 ((ClsSqlHelper)oCn).RunProc("update OA_FileBillMain set HBillStatus=4, HCloseMan='" + SafeSql(sUser) + "',HCloseDate='" + SafeSql(sDate) + "',HCloseType=1 where  HInterID IN(Select a.HSourceInterID from OA_FileChangeRequestBillSub a Where a.HCloseType=0 and  a.HInterID=" + HInterID + " and a.HSourceInterID<>0)");

@@ -198,9 +198,14 @@ namespace DAL.Tests
             oLines[1].HRelationMoney = 300;
             Assert.Equal(0, oBill.BeforeSaveBill(oLines, ref sReturn));
             Assert.Equal(sFileNo, oBill.omodel.HInnerBillNo);
+            // re-saving the saved bill does not count its own stored lines again
+            oBill.omodel.HInterID = lngID;
+            oLines[1].HRelationMoney = 700;
+            Assert.Equal(0, oBill.BeforeSaveBill(oLines, ref sReturn));
 
-            // saving closes the source file bill and its lines
+            // saving closes the source file bill and its lines, and stamps the bill's own lines
             Assert.True(oBill.AfterSaveBill(lngID, ref sReturn));
+            Assert.Equal(2, DbTest.Count("OA_FileChangeRequestBillSub", "HInterID=" + lngID + " and HCloseMan='tester'"));
             Assert.Equal("4", Value("OA_FileBillMain", "HBillStatus", "HInterID=" + lngFile));
             Assert.True(ClsPub.isBool(Value("OA_FileBillMain", "HCloseType", "HInterID=" + lngFile)));
             Assert.Equal(2, DbTest.Count("OA_FileBillSub", "HInterID=" + lngFile + " and HCloseType1=1 and HCloseMan1='tester'"));

@@ -151,8 +151,9 @@ namespace DAL
                 
                 // Stamps the approver and server date on the header before the transfer bill is
                 // created, so the header already shows as checked when the procedure runs; this
-                // update and the exec below share no transaction here, so a failure in the exec
-                // leaves the header stamped with no transfer bill.
+                // update runs in the same transaction as the exec below, so a failure in the exec
+                // also undoes the stamp.
+                oCn.BeginTran();
                 oCn.RunProc(" Update " + MvarItemKey + " set HChecker='" + SqlText(HChecker) + "',HCheckDate='" + cDate + "' Where HInterID=" + lngBillKey.ToString());
 
                 //创建移库单
@@ -166,11 +167,13 @@ namespace DAL
                 oCn.RunProc("exec h_p_Kf_MoveStockBill_Add " + lngBillKey.ToString()+","
                                                              + lngAutolID.ToString() + ",'"
                                                              + SqlText(cAutoBillno) + "','" + SqlText(HChecker) + "'");
+                oCn.Commit();
                 sReturn = "";
                 return true;
             }
             catch (Exception ex)
             {
+                oCn.RollBack();
                 sReturn = ex.Message;
                 throw ex;
             }

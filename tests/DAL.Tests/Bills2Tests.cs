@@ -230,6 +230,14 @@ namespace DAL.Tests
             Assert.Equal(22, ClsPub.isLong(dt.Rows[1]["HMaterID"]));
             Assert.Equal(3.0, ClsPub.isDoule(dt.Rows[1]["HQty"]));
             Assert.Equal(sBillNo, dt.Rows[1]["HSourceBillNo"]);
+
+            // a transfer bill that already holds the next transfer ID fails the check, and the request stays unchecked
+            long lngOther = NewBill(oBill, DbTest.NewCode("W"), 1);
+            long lngTaken = ClsPub.isLong(DbTest.Query("select HMaxID+1 from Xt_BillID where HBillType='1207'").Rows[0][0]);
+            DbTest.Run("insert into Kf_MoveStockBillMain (HInterID) values (" + lngTaken + ")");
+            Assert.ThrowsAny<Exception>(() => oBill.CheckBill(lngOther, ref sReturn));
+            DbTest.Run("delete from Kf_MoveStockBillMain where HInterID=" + lngTaken);
+            Assert.Equal("", DbTest.Query("select ifnull(HChecker,'') from Sc_MateWasterRequestBillMain where HInterID=" + lngOther).Rows[0][0]);
         }
 
         [Fact]

@@ -43,8 +43,8 @@ namespace DAL
                 case (int)System.Windows.Forms.Keys.F7:
                     // The match is on the exact caption text in column 2, so a caption renamed or
                     // reworded in the condition list silently stops opening a lookup. A null cell
-                    // here throws.
-                    switch (grdCondition.Rows[sRow].Cells[sColCon].Value.ToString())
+                    // here matches no caption.
+                    switch (Pub_Class.ClsPub.isStrNull(grdCondition.Rows[sRow].Cells[sColCon].Value))
                     {
                         // Every "...代码" caption receives the code (HNumber); the plain or "...名称"
                         // caption for the same object receives the name (HName).

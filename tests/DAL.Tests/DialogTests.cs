@@ -201,6 +201,14 @@ namespace DAL.Tests
         }
 
         [Fact]
+        public void F7InARowWithoutFieldNameDoesNothing()
+        {
+            frm_S_BillQueryCondition_New oFrm = PressInValueCell(null, Keys.F7);
+            Assert.Equal("", oFrm.grdCondition.Rows[0].Cells[4].Value);
+            oFrm.Close();
+        }
+
+        [Fact]
         public void F6SaysNotOpenYet()
         {
             bool bShown = false;

@@ -1,4 +1,4 @@
--- The program's own database (HDB): CRM, office, HR, pay, payables, purchasing and cost bills I (issue 6): their tables, the schedule list view and the procedures they call.
+-- The program's own database (HDB): CRM, office, HR, pay, payables, purchasing and cost bills: their tables, the schedule list view and the procedures they call.
 USE hdb;
 
 -- 客户投诉判定单

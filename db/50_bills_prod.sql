@@ -1,4 +1,4 @@
--- The program's own database (HDB): production, equipment, stores and sales bills (issue 7): their tables, list views and the procedures they call.
+-- The program's own database (HDB): production, equipment, stores and sales bills: their tables, list views and the procedures they call.
 USE hdb;
 
 -- 设备点检记录单

@@ -66,7 +66,7 @@ namespace DAL
             }
             catch (Exception ex)
             {
-                ((ClsSqlHelper)oCn).RollBack();
+                oCn.RollBack();
                 throw (ex);
             }
         }
@@ -82,7 +82,7 @@ namespace DAL
             // are renumbered from it.
             try
             {
-                ((ClsSqlHelper)oCn).BeginTran();
+                oCn.BeginTran();
                 // The record itself is updated first, and its child codes are renumbered after it
                 // in the same transaction.
                 oCn.RunProc("Update " + MvarItemKey + " set  HNumber='" + SqlStr(oModel.HNumber) + "',HName='" + SqlStr(oModel.HName) + "',HShortNumber='" + SqlStr(oModel.HShortNumber) + "',HHelpCode='" + SqlStr(oModel.HHelpCode) + "',HLevel=" + oModel.HLevel + "," +
@@ -103,7 +103,7 @@ namespace DAL
             }
             catch (Exception ex)
             {
-                ((ClsSqlHelper)oCn).RollBack();
+                oCn.RollBack();
                 // After the rollback the exception is passed on to the caller, so the method never
                 // returns false.
                 throw (ex);

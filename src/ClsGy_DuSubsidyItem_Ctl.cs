@@ -74,7 +74,7 @@ namespace DAL
             }
             catch (Exception ex)
             {
-                ((ClsSqlHelper)oCn).RollBack();
+                oCn.RollBack();
                 // After the rollback the exception is passed on to the caller, so the method never
                 // returns false.
                 throw (ex);
@@ -92,7 +92,7 @@ namespace DAL
             // are renumbered from it.
             try
             {
-                ((ClsSqlHelper)oCn).BeginTran();
+                oCn.BeginTran();
                 // Only these columns change. The field-definition columns written by AddNew
                 // (caption, column name, data type and so on) keep their stored values.
                 oCn.RunProc("Update " + MvarItemKey + " set  HNumber='" + SqlStr(oModel.HNumber) + "',HName='" + SqlStr(oModel.HName) + "',HShortNumber='" + SqlStr(oModel.HShortNumber) + "',HHelpCode='" + SqlStr(oModel.HHelpCode) + "',HLevel=" + oModel.HLevel + "," +
@@ -113,7 +113,7 @@ namespace DAL
             }
             catch (Exception ex)
             {
-                ((ClsSqlHelper)oCn).RollBack();
+                oCn.RollBack();
                 throw (ex);
             }
         }

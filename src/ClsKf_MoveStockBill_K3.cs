@@ -52,7 +52,7 @@ namespace DAL
                 // The biller is resolved from the login name on the oCnK3 connection, before the
                 // transaction on oCnK3 begins. Quotes are doubled so a name containing an
                 // apostrophe still makes a valid literal.
-                DataSet DS = ((ClsSqlHelper)oCnK3).RunProcReturn("select top 1 fuserid from t_User where fname='" + (ClsPub.CurUserName ?? "").Replace("'", "''") + "'", "t_User");
+                DataSet DS = oCnK3.RunProcReturn("select top 1 fuserid from t_User where fname='" + (ClsPub.CurUserName ?? "").Replace("'", "''") + "'", "t_User");
                 if (DS.Tables[0].Rows.Count > 0)
                 {
                     omodel.HBillerID = ClsPub.isLong(DS.Tables[0].Rows[0][0]);
@@ -65,10 +65,10 @@ namespace DAL
                 }
                 omodel.HBillType = BillType;
 
-                ((ClsSqlHelper)oCnK3).BeginTran();//事务开始  
+                oCnK3.BeginTran();//事务开始  
                
-                ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBill  where FInterID=" + lngBillKey.ToString());
-                ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBillEntry  where FInterID=" + lngBillKey.ToString());
+                oCnK3.RunProc("Delete From ICStockBill  where FInterID=" + lngBillKey.ToString());
+                oCnK3.RunProc("Delete From ICStockBillEntry  where FInterID=" + lngBillKey.ToString());
 
 
                 //添加单据
@@ -80,29 +80,29 @@ namespace DAL
                 foreach (Model.ClsKf_MoveStockBillSub_K3 o in DetailColl)
                 {
                     o.HInterID = omodel.HInterID;
-                    ((ClsSqlHelper)oCnK3).RunProc(K3_BaseFun.Fun_GetAddBillSubSQL_MoveStock(o, ClsPub.VersionNum));//单据明细添加
+                    oCnK3.RunProc(K3_BaseFun.Fun_GetAddBillSubSQL_MoveStock(o, ClsPub.VersionNum));//单据明细添加
                 }
                 
-                ((ClsSqlHelper)oCnK3).RunProc(K3_BaseFun.Fun_GetAddBillMainSQL_MoveStock(omodel, ClsPub.VersionNum));//添加一条表头记录SQL
+                oCnK3.RunProc(K3_BaseFun.Fun_GetAddBillMainSQL_MoveStock(omodel, ClsPub.VersionNum));//添加一条表头记录SQL
                 
                 //添加单据关联物料信息
-                ((ClsSqlHelper)oCnK3).RunProc("EXEC p_UpdateBillRelateData " + BillType + "," + omodel.HInterID.ToString() + ",'ICStockBill','ICStockBillEntry'");
+                oCnK3.RunProc("EXEC p_UpdateBillRelateData " + BillType + "," + omodel.HInterID.ToString() + ",'ICStockBill','ICStockBillEntry'");
                
                 //更新单据表头UUID
-                ((ClsSqlHelper)oCnK3).RunProc("UPDATE ICStockBill SET FUUID=NEWID() WHERE FInterID=" + omodel.HInterID.ToString());
+                oCnK3.RunProc("UPDATE ICStockBill SET FUUID=NEWID() WHERE FInterID=" + omodel.HInterID.ToString());
                
 
                 // sReturn is set before Commit. If Commit throws, the catch overwrites it with the
                 // error text and returns false.
                 sReturn = "修改单据成功！";
-                ((ClsSqlHelper)oCnK3).Commit();
+                oCnK3.Commit();
                 return true;
 
             }
             catch (System.Exception ex)
             {
                 sReturn = ex.Message;
-                ((ClsSqlHelper)oCnK3).RollBack();
+                oCnK3.RollBack();
                 return false;
 
             }
@@ -119,7 +119,7 @@ namespace DAL
                 
                 // The biller lookup works the same way as in ModifyBill, including the fixed
                 // fallback id when the login name is not found.
-                DataSet DS = ((ClsSqlHelper)oCnK3).RunProcReturn("select top 1 fuserid from t_User where fname='" + (ClsPub.CurUserName ?? "").Replace("'", "''") + "'", "t_User");
+                DataSet DS = oCnK3.RunProcReturn("select top 1 fuserid from t_User where fname='" + (ClsPub.CurUserName ?? "").Replace("'", "''") + "'", "t_User");
                 if (DS.Tables[0].Rows.Count > 0)
                 {
                     omodel.HBillerID = ClsPub.isLong(DS.Tables[0].Rows[0][0]);
@@ -131,14 +131,14 @@ namespace DAL
                 omodel.HBillType = BillType;
                 
                 //得到单据号
-                DataSet nDS = ((ClsSqlHelper)oCnK3).RunProcReturn("declare @InterID int " + "set @InterID=0 " +
+                DataSet nDS = oCnK3.RunProcReturn("declare @InterID int " + "set @InterID=0 " +
               "exec GetICMaxNum 'ICStockBill', " +
               "@InterID output, 1  " + "select ltrim(@InterID)", "GetICMaxNum");
                 
                 //单据号
                 omodel.HInterID = ClsPub.isLong(nDS.Tables[0].Rows[0][0]);
 
-                ((ClsSqlHelper)oCnK3).BeginTran();//事务开始
+                oCnK3.BeginTran();//事务开始
 
                 // The new FInterID comes from GetICMaxNum, which runs before BeginTran. A rollback
                 // after that point can therefore leave the fetched number unused.
@@ -147,25 +147,25 @@ namespace DAL
                     // Every line is stamped with the header's FInterID before it is inserted,
                     // because the lines join to the header on that key.
                     o.HInterID = omodel.HInterID;
-                    ((ClsSqlHelper)oCnK3).RunProc(K3_BaseFun.Fun_GetAddBillSubSQL_MoveStock(o, ClsPub.VersionNum));//单据明细添加
+                    oCnK3.RunProc(K3_BaseFun.Fun_GetAddBillSubSQL_MoveStock(o, ClsPub.VersionNum));//单据明细添加
                 }
 
-                ((ClsSqlHelper)oCnK3).RunProc(K3_BaseFun.Fun_GetAddBillMainSQL_MoveStock(omodel, ClsPub.VersionNum));//添加一条表头记录SQL
+                oCnK3.RunProc(K3_BaseFun.Fun_GetAddBillMainSQL_MoveStock(omodel, ClsPub.VersionNum));//添加一条表头记录SQL
                 
                 //添加单据关联物料信息
-                ((ClsSqlHelper)oCnK3).RunProc("EXEC p_UpdateBillRelateData " + BillType + "," + omodel.HInterID.ToString() + ",'ICStockBill','ICStockBillEntry'");
+                oCnK3.RunProc("EXEC p_UpdateBillRelateData " + BillType + "," + omodel.HInterID.ToString() + ",'ICStockBill','ICStockBillEntry'");
                 
                 //更新单据表头UUID
-                ((ClsSqlHelper)oCnK3).RunProc("UPDATE ICStockBill SET FUUID=NEWID() WHERE FInterID=" + omodel.HInterID.ToString());
+                oCnK3.RunProc("UPDATE ICStockBill SET FUUID=NEWID() WHERE FInterID=" + omodel.HInterID.ToString());
 
                 sReturn = "新增单据成功！";
-                ((ClsSqlHelper)oCnK3).Commit();
+                oCnK3.Commit();
                 return true;
             }
             catch (System.Exception ex)
             {
                 sReturn = ex.Message;
-                ((ClsSqlHelper)oCnK3).RollBack();
+                oCnK3.RollBack();
                 return false;
 
             }
@@ -176,7 +176,7 @@ namespace DAL
             {
                 // The header is read first. A missing bill returns false and leaves omodel and
                 // DetailColl holding whatever they held before.
-                DataSet DS = ((ClsSqlHelper)oCnK3).RunProcReturn("Select * from ICStockBill Where FInterID=" + lngBillKey.ToString(), "ICStockBill");
+                DataSet DS = oCnK3.RunProcReturn("Select * from ICStockBill Where FInterID=" + lngBillKey.ToString(), "ICStockBill");
                 if (DS.Tables[0].Rows.Count == 0)
                 {
                     sReturn = "单据未找到！";
@@ -195,7 +195,7 @@ namespace DAL
                 omodel.HCheckDate = DS.Tables[0].Rows[0]["FCheckDate"].ToString();
                 // The biller name comes from t_User. If no row matches, HMaker keeps its previous
                 // value.
-                DataSet DSUser = ((ClsSqlHelper)oCnK3).RunProcReturn("select fname from t_User where fuserid=" + ClsPub.isLong(DS.Tables[0].Rows[0]["FBillerID"]), "t_User");
+                DataSet DSUser = oCnK3.RunProcReturn("select fname from t_User where fuserid=" + ClsPub.isLong(DS.Tables[0].Rows[0]["FBillerID"]), "t_User");
                 if (DSUser.Tables[0].Rows.Count > 0)
                 {
                     omodel.HMaker = DSUser.Tables[0].Rows[0][0].ToString();
@@ -206,7 +206,7 @@ namespace DAL
                 // A nonzero id with no t_User row leaves HChecker as it was.
                 if (ClsPub.isLong(DS.Tables[0].Rows[0]["FCheckerID"]) != 0)
                 {
-                    DataSet CheckDS = ((ClsSqlHelper)oCnK3).RunProcReturn("select fname from t_User where fuserid=" + ClsPub.isLong(DS.Tables[0].Rows[0]["FCheckerID"]), "t_User");
+                    DataSet CheckDS = oCnK3.RunProcReturn("select fname from t_User where fuserid=" + ClsPub.isLong(DS.Tables[0].Rows[0]["FCheckerID"]), "t_User");
                     if (CheckDS.Tables[0].Rows.Count > 0)
                     {
                         omodel.HChecker = CheckDS.Tables[0].Rows[0][0].ToString();
@@ -216,7 +216,7 @@ namespace DAL
                     omodel.HChecker = "";
                 }
 
-                DataSet DSSub = ((ClsSqlHelper)oCnK3).RunProcReturn("Select * from ICStockBillEntry Where FInterID=" + lngBillKey.ToString(), "ICStockBillEntry");
+                DataSet DSSub = oCnK3.RunProcReturn("Select * from ICStockBillEntry Where FInterID=" + lngBillKey.ToString(), "ICStockBillEntry");
                 // The line list is cleared only after the header has loaded, so a missing bill
                 // does not empty it.
                 DetailColl.Clear();
@@ -288,7 +288,7 @@ namespace DAL
                 {
                     sSQL = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + (sBillNo ?? "").Replace("'", "''") + "' and FInterID<>" + lngBillKey.ToString();
                 }
-                DataSet DS = ((ClsSqlHelper)oCnK3).RunProcReturn(sSQL, "ICStockBill");
+                DataSet DS = oCnK3.RunProcReturn(sSQL, "ICStockBill");
                 if (DS.Tables[0].Rows.Count > 0)
                 {
                     sReturn = "单号重复";
@@ -319,18 +319,18 @@ namespace DAL
         {
             try
             {
-                ((ClsSqlHelper)oCnK3).BeginTran();//事务开始
-                ((ClsSqlHelper)oCnK3).RunProc("Delete From  icstockbill where FInterID=" + lngBillKey.ToString());
-                ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBillEntry where FInterID=" + lngBillKey.ToString());
+                oCnK3.BeginTran();//事务开始
+                oCnK3.RunProc("Delete From  icstockbill where FInterID=" + lngBillKey.ToString());
+                oCnK3.RunProc("Delete From ICStockBillEntry where FInterID=" + lngBillKey.ToString());
                 sReturn = "删除单据成功！";
-                ((ClsSqlHelper)oCnK3).Commit();
+                oCnK3.Commit();
                 return true;
 
             }
             catch (System.Exception ex)
             {
                 sReturn = ex.Message;
-                ((ClsSqlHelper)oCnK3).RollBack();
+                oCnK3.RollBack();
                 // Unlike Add and Modify, this method rolls back and then rethrows instead of
                 // returning false.
                 throw ex;
@@ -355,13 +355,13 @@ namespace DAL
             try
             {
 
-                ((ClsSqlHelper)oCnK3).BeginTran();//事务开始  
+                oCnK3.BeginTran();//事务开始  
 
-                ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBill  where FInterID=" + omodel.HInterID.ToString());
+                oCnK3.RunProc("Delete From ICStockBill  where FInterID=" + omodel.HInterID.ToString());
 
-                ((ClsSqlHelper)oCnK3).RunProc("EXEC h_p_Kf_MoveStockBillSub_Insert_K3 " + omodel.HInterID.ToString() + ",'"+(omodel.HBillNo ?? "").Replace("'", "''")+"'," + omodel.HSCWHID.ToString());
+                oCnK3.RunProc("EXEC h_p_Kf_MoveStockBillSub_Insert_K3 " + omodel.HInterID.ToString() + ",'"+(omodel.HBillNo ?? "").Replace("'", "''")+"'," + omodel.HSCWHID.ToString());
 
-                ((ClsSqlHelper)oCnK3).RunProc("INSERT INTO ICStockBill (FInterID,FBillNo,FBrNo,FTranType,FCancellation "
+                oCnK3.RunProc("INSERT INTO ICStockBill (FInterID,FBillNo,FBrNo,FTranType,FCancellation "
                 + ",FStatus,FUpStockWhenSave,FHookStatus,Fdate,FCheckDate "
                 + ",FFManagerID,FSManagerID,FBillerID "
                 + ",FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3 "
@@ -374,17 +374,17 @@ namespace DAL
                 + omodel.HDeptID.ToString() + "," + omodel.HEmpID.ToString() + ",12561,0)");
 
                 //更新单据表头UUID
-                ((ClsSqlHelper)oCnK3).RunProc("UPDATE ICStockBill SET FUUID=NEWID() WHERE FInterID=" + omodel.HInterID.ToString());
+                oCnK3.RunProc("UPDATE ICStockBill SET FUUID=NEWID() WHERE FInterID=" + omodel.HInterID.ToString());
 
                 sReturn = "新增单据成功！";
-                ((ClsSqlHelper)oCnK3).Commit();
+                oCnK3.Commit();
                 return true;
 
             }
             catch (System.Exception ex)
             {
                 sReturn = ex.Message;
-                ((ClsSqlHelper)oCnK3).RollBack();
+                oCnK3.RollBack();
                 // Errors are rolled back and then rethrown, so callers must catch them. A false
                 // return never happens here.
                 throw ex;

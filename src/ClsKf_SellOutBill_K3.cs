@@ -57,28 +57,28 @@ namespace DAL
             long UserID = 16394;
             try
             {
-                ((ClsSqlHelper)oCnK3).BeginTran();
+                oCnK3.BeginTran();
                 // The caller's key overrides whatever id omodel already holds, so the rewritten
                 // header and entries are keyed by lngBillKey.
                 omodel.HInterID = lngBillKey;
-                ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBill  where FInterID=" + lngBillKey.ToString());
-                ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBillEntry  where FInterID=" + lngBillKey.ToString());
+                oCnK3.RunProc("Delete From ICStockBill  where FInterID=" + lngBillKey.ToString());
+                oCnK3.RunProc("Delete From ICStockBillEntry  where FInterID=" + lngBillKey.ToString());
                 foreach (ClsKf_SellOutBillSub_K3 m in DetailColl)
                 {
-                    ((ClsSqlHelper)oCnK3).RunProc("INSERT INTO ICStockBillEntry (FInterID,FEntryID,FBrNo,FMapNumber,FMapName,FItemID,FAuxPropID,FBatchNo,FQty,FUnitID,FAuxQtyMust,Fauxqty,FSecCoefficient,FSecQty,FAuxPlanPrice,FPlanAmount,Fauxprice,Famount,Fnote,FKFDate,FKFPeriod,FPeriodDate,FDCStockID,FDCSPID,FConsignPrice,FDiscountRate,FDiscountAmount,FConsignAmount,FOrgBillEntryID,FSNListID,FSourceBillNo,FSourceTranType,FSourceInterId,FSourceEntryID,FContractBillNo,FContractInterID,FContractEntryID,FOrderBillNo,FOrderInterID,FOrderEntryID,FAllHookQTY,FCurrentHookQTY,FQtyMust,FSepcialSaleId,FAuxQtyInvoice,FQtyInvoice) " +
+                    oCnK3.RunProc("INSERT INTO ICStockBillEntry (FInterID,FEntryID,FBrNo,FMapNumber,FMapName,FItemID,FAuxPropID,FBatchNo,FQty,FUnitID,FAuxQtyMust,Fauxqty,FSecCoefficient,FSecQty,FAuxPlanPrice,FPlanAmount,Fauxprice,Famount,Fnote,FKFDate,FKFPeriod,FPeriodDate,FDCStockID,FDCSPID,FConsignPrice,FDiscountRate,FDiscountAmount,FConsignAmount,FOrgBillEntryID,FSNListID,FSourceBillNo,FSourceTranType,FSourceInterId,FSourceEntryID,FContractBillNo,FContractInterID,FContractEntryID,FOrderBillNo,FOrderInterID,FOrderEntryID,FAllHookQTY,FCurrentHookQTY,FQtyMust,FSepcialSaleId,FAuxQtyInvoice,FQtyInvoice) " +
                         " VALUES (" + omodel.HInterID.ToString() + "," + m.HEntryID.ToString() + ",'0','',''," + m.HMaterID.ToString() + ",0,'" + EscapeSql(m.HBatchNo) + "'," + m.HQty.ToString() + "," + m.HUnitID.ToString() + "," + m.HAuxQtyMust.ToString() + "," + m.HAuxQty.ToString() + ",0," + m.HSecQty.ToString() + "," + m.HAuxPlanPrice.ToString() + "," + m.HPlanAmount.ToString() + "," + m.HAuxPrice.ToString() + "," + m.HAmount.ToString() + ",'" + EscapeSql(m.HRemark) + "',null,0,null," + m.HWhID.ToString() + "," + m.HSPID.ToString() + ",0,0,0,0,0,0,'" + EscapeSql(m.HSourceBillNo) + "','" + EscapeSql(m.HSourceTranType) + "'," + m.HSourceInterID.ToString() + "," + m.HSourceEntryID.ToString() + ",'',0,0,'',0,0,0,0," + m.HQtyMust.ToString() + ",0,0,0)");
                 }
-                ((ClsSqlHelper)oCnK3).RunProc("INSERT INTO ICStockBill(FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate,FSupplyID,FSaleStyle,FCheckDate,FFManagerID,FSManagerID,FBillerID,FDCStockID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FVchInterID,FMultiCheckDate4,FMultiCheckDate5,FPOOrdBillNo,FMultiCheckDate6,FRelateBrID,FOrgBillInterID,FMarketingStyle,FSelTranType,FBrID,FFetchAdd,FExplanation,FDeptID,FEmpID,FManagerID,FVIPCardID,FVIPScore,FHolisticDiscountRate,FPOSName,FWorkShiftId,FLSSrcInterID,FNote)" +
+                oCnK3.RunProc("INSERT INTO ICStockBill(FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate,FSupplyID,FSaleStyle,FCheckDate,FFManagerID,FSManagerID,FBillerID,FDCStockID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FVchInterID,FMultiCheckDate4,FMultiCheckDate5,FPOOrdBillNo,FMultiCheckDate6,FRelateBrID,FOrgBillInterID,FMarketingStyle,FSelTranType,FBrID,FFetchAdd,FExplanation,FDeptID,FEmpID,FManagerID,FVIPCardID,FVIPScore,FHolisticDiscountRate,FPOSName,FWorkShiftId,FLSSrcInterID,FNote)" +
                     " VALUES (" + omodel.HInterID.ToString() + ",'" + EscapeSql(omodel.HBillNo) + "','0','" + BillType  + "',0,0,0,1,0,'" + omodel.HDate.ToString() + "'," + omodel.HSupID + ",0,null," + omodel.HSecManagerID + "," + omodel.HKeeperID + "," + UserID + "," + omodel.HWHID + ",null,null,null,0,null,null,'',null,0,0,0,83,0,'" + EscapeSql(omodel.HAddress) + "','" + EscapeSql(omodel.HExplanation) + "'," + omodel.HDeptID.ToString() + "," + omodel.HEmpID.ToString() + "," + omodel.HManagerID.ToString() + ",0,0,0,'',0,0,'" + EscapeSql(omodel.HRemark) + "')");
-                ((ClsSqlHelper)oCnK3).RunProc("EXEC p_UpdateBillRelateData " + BillType  + "," + omodel.HInterID.ToString() + ",'ICStockBill','ICStockBillEntry'");
+                oCnK3.RunProc("EXEC p_UpdateBillRelateData " + BillType  + "," + omodel.HInterID.ToString() + ",'ICStockBill','ICStockBillEntry'");
                 sReturn = "修改单据成功！";
-                ((ClsSqlHelper)oCnK3).Commit();
+                oCnK3.Commit();
                 return true;
             }
             catch (System.Exception ex)
             {
                 sReturn = ex.Message;
-                ((ClsSqlHelper)oCnK3).RollBack();
+                oCnK3.RollBack();
                 // Rethrowing after the rollback means callers get the exception, and sReturn only
                 // carries the message if they catch it.
                 throw ex;
@@ -97,34 +97,34 @@ namespace DAL
                 // The internal id is reserved before the transaction opens, so a rollback later
                 // still consumes it; if the query returns no row the id left in omodel from an
                 // earlier call is reused.
-                oDataSet = ((ClsSqlHelper)oCnK3).RunProcReturn("declare @InterID int set @InterID=0 exec GetICMaxNumOld  'ICStockBill',@InterID output select ltrim(@InterID)", "xt_xtgnb");
+                oDataSet = oCnK3.RunProcReturn("declare @InterID int set @InterID=0 exec GetICMaxNumOld  'ICStockBill',@InterID output select ltrim(@InterID)", "xt_xtgnb");
                 if (oDataSet.Tables[0].Rows.Count != 0)
                 {
                     // ClsPub.isLong converts the single text column produced by ltrim(@InterID);
                     // every entry row and the header below are keyed by this value.
                     omodel.HInterID = ClsPub.isLong(oDataSet.Tables[0].Rows[0][0]);
                 }
-                ((ClsSqlHelper)oCnK3).BeginTran();
+                oCnK3.BeginTran();
                 // Entry rows are inserted before the header; both share omodel.HInterID and sit in
                 // one transaction, so a failure in any insert rolls back all of them.
                 foreach (ClsKf_SellOutBillSub_K3 m in DetailColl)
                 {
 
-                    ((ClsSqlHelper)oCnK3).RunProc("INSERT INTO ICStockBillEntry (FInterID,FEntryID,FBrNo,FMapNumber,FMapName,FItemID,FAuxPropID,FBatchNo,FQty,FUnitID,FAuxQtyMust,Fauxqty,FSecCoefficient,FSecQty,FAuxPlanPrice,FPlanAmount,Fauxprice,Famount,Fnote,FKFDate,FKFPeriod,FPeriodDate,FDCStockID,FDCSPID,FConsignPrice,FDiscountRate,FDiscountAmount,FConsignAmount,FOrgBillEntryID,FSNListID,FSourceBillNo,FSourceTranType,FSourceInterId,FSourceEntryID,FContractBillNo,FContractInterID,FContractEntryID,FOrderBillNo,FOrderInterID,FOrderEntryID,FAllHookQTY,FCurrentHookQTY,FQtyMust,FSepcialSaleId,FAuxQtyInvoice,FQtyInvoice) " +
+                    oCnK3.RunProc("INSERT INTO ICStockBillEntry (FInterID,FEntryID,FBrNo,FMapNumber,FMapName,FItemID,FAuxPropID,FBatchNo,FQty,FUnitID,FAuxQtyMust,Fauxqty,FSecCoefficient,FSecQty,FAuxPlanPrice,FPlanAmount,Fauxprice,Famount,Fnote,FKFDate,FKFPeriod,FPeriodDate,FDCStockID,FDCSPID,FConsignPrice,FDiscountRate,FDiscountAmount,FConsignAmount,FOrgBillEntryID,FSNListID,FSourceBillNo,FSourceTranType,FSourceInterId,FSourceEntryID,FContractBillNo,FContractInterID,FContractEntryID,FOrderBillNo,FOrderInterID,FOrderEntryID,FAllHookQTY,FCurrentHookQTY,FQtyMust,FSepcialSaleId,FAuxQtyInvoice,FQtyInvoice) " +
                         " VALUES (" + omodel.HInterID.ToString()  + "," + m.HEntryID.ToString()  + ",'0','','',"+m.HMaterID.ToString()+",0,'"+EscapeSql(m.HBatchNo)+"',"+m.HQty.ToString()+","+m.HUnitID.ToString()+","+ m.HAuxQtyMust.ToString()  +","+m.HAuxQty.ToString()+",0,"+ m.HSecQty.ToString() +","+ m.HAuxPlanPrice.ToString()  +","+ m.HPlanAmount.ToString() +","+m.HAuxPrice.ToString()+","+m.HAmount.ToString()+",'"+ EscapeSql(m.HRemark)  +"',null,0,null,"+ m.HWhID.ToString() +","+ m.HSPID.ToString()  +",0,0,0,0,0,0,'"+ EscapeSql(m.HSourceBillNo) +"','"+ EscapeSql(m.HSourceTranType) +"'," + m.HSourceInterID.ToString() + "," + m.HSourceEntryID.ToString() + ",'',0,0,'',0,0,0,0," + m.HQtyMust.ToString() + ",0,0,0)");
 
                 }
-                ((ClsSqlHelper)oCnK3).RunProc("INSERT INTO ICStockBill(FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate,FSupplyID,FSaleStyle,FCheckDate,FFManagerID,FSManagerID,FBillerID,FDCStockID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FVchInterID,FMultiCheckDate4,FMultiCheckDate5,FPOOrdBillNo,FMultiCheckDate6,FRelateBrID,FOrgBillInterID,FMarketingStyle,FSelTranType,FBrID,FFetchAdd,FExplanation,FDeptID,FEmpID,FManagerID,FVIPCardID,FVIPScore,FHolisticDiscountRate,FPOSName,FWorkShiftId,FLSSrcInterID,FNote)" +
+                oCnK3.RunProc("INSERT INTO ICStockBill(FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate,FSupplyID,FSaleStyle,FCheckDate,FFManagerID,FSManagerID,FBillerID,FDCStockID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FVchInterID,FMultiCheckDate4,FMultiCheckDate5,FPOOrdBillNo,FMultiCheckDate6,FRelateBrID,FOrgBillInterID,FMarketingStyle,FSelTranType,FBrID,FFetchAdd,FExplanation,FDeptID,FEmpID,FManagerID,FVIPCardID,FVIPScore,FHolisticDiscountRate,FPOSName,FWorkShiftId,FLSSrcInterID,FNote)" +
                     " VALUES (" + omodel.HInterID.ToString() + ",'" + EscapeSql(omodel.HBillNo) + "','0','" + BillType + "',0,0,0,1,0,'" + omodel.HDate.ToString() + "'," + omodel.HSupID  + ",0,null," + omodel.HSecManagerID + "," + omodel.HKeeperID+ "," + UserID + "," + omodel.HWHID+ ",null,null,null,0,null,null,'',null,0,0,0,83,0,'"+EscapeSql(omodel.HAddress) +"','"+ EscapeSql(omodel.HExplanation)   +"',"+ omodel.HDeptID.ToString()+ ","+omodel.HEmpID.ToString()+ ","+ omodel.HManagerID.ToString()+",0,0,0,'',0,0,'"+ EscapeSql(omodel.HRemark)  +"')");
-                ((ClsSqlHelper)oCnK3).RunProc("EXEC p_UpdateBillRelateData " + BillType +"," + omodel.HInterID.ToString() + ",'ICStockBill','ICStockBillEntry'");
+                oCnK3.RunProc("EXEC p_UpdateBillRelateData " + BillType +"," + omodel.HInterID.ToString() + ",'ICStockBill','ICStockBillEntry'");
                 sReturn = "新增单据成功！";
-                ((ClsSqlHelper)oCnK3).Commit();
+                oCnK3.Commit();
                 return true;
             }
             catch (System.Exception ex)
             {
                 sReturn = ex.Message;
-                ((ClsSqlHelper)oCnK3).RollBack();
+                oCnK3.RollBack();
                 throw ex;
             }
 
@@ -136,7 +136,7 @@ namespace DAL
             {
                 DataSet oDataSet,orDataSet,oSubData;
 
-                oDataSet = ((ClsSqlHelper)oCnK3).RunProcReturn("Select * from ICStockBill Where FInterID=" + lngBillKey.ToString(), "ICStockBill");
+                oDataSet = oCnK3.RunProcReturn("Select * from ICStockBill Where FInterID=" + lngBillKey.ToString(), "ICStockBill");
                 if (oDataSet.Tables[0].Rows.Count == 0)
                 {
                     sReturn = "单据未找到！";
@@ -158,7 +158,7 @@ namespace DAL
                 omodel.HRemark = ClsPub.isStrNull(oDataSet.Tables[0].Rows[0]["FNote"].ToString());
                 // The maker name stays at its previous value when the biller id has no row in
                 // t_User.
-                orDataSet =((ClsSqlHelper)oCnK3).RunProcReturn("select fname from t_User where fuserid="+ ClsPub.isLong(oDataSet.Tables[0].Rows[0]["FBillerID"]),"t_User");
+                orDataSet =oCnK3.RunProcReturn("select fname from t_User where fuserid="+ ClsPub.isLong(oDataSet.Tables[0].Rows[0]["FBillerID"]),"t_User");
                 if (orDataSet.Tables[0].Rows.Count!=0)
                 {
                     omodel.HMaker   =orDataSet.Tables[0].Rows[0][0].ToString();
@@ -168,7 +168,7 @@ namespace DAL
                 // rather than looked up.
                 if (ClsPub.isLong(oDataSet.Tables[0].Rows[0]["FCheckerID"])!=0)
                 {
-                    orDataSet = ((ClsSqlHelper)oCnK3).RunProcReturn("select fname from t_User where fuserid=" + ClsPub.isLong(oDataSet.Tables[0].Rows[0]["FCheckerID"]), "t_User");
+                    orDataSet = oCnK3.RunProcReturn("select fname from t_User where fuserid=" + ClsPub.isLong(oDataSet.Tables[0].Rows[0]["FCheckerID"]), "t_User");
                     if (orDataSet.Tables[0].Rows.Count != 0)
                     {
                         omodel.HChecker = orDataSet.Tables[0].Rows[0][0].ToString();
@@ -178,7 +178,7 @@ namespace DAL
                 {
                     omodel.HChecker = "";
                 }
-                oSubData = ((ClsSqlHelper)oCnK3).RunProcReturn("Select * from ICStockBillEntry Where FInterID=" + lngBillKey.ToString(), "ICStockBillEntry");
+                oSubData = oCnK3.RunProcReturn("Select * from ICStockBillEntry Where FInterID=" + lngBillKey.ToString(), "ICStockBillEntry");
                 // Clearing first keeps lines from a previously shown bill out of DetailColl; when
                 // the bill has no lines the list ends empty.
                 DetailColl.Clear();
@@ -227,17 +227,17 @@ namespace DAL
         {
             try
             {
-                ((ClsSqlHelper)oCnK3).BeginTran();
-                ((ClsSqlHelper)oCnK3).RunProc("Delete From icstockbill where FInterID=" + lngBillKey.ToString());
-                ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBillEntry where FInterID=" + lngBillKey.ToString());
+                oCnK3.BeginTran();
+                oCnK3.RunProc("Delete From icstockbill where FInterID=" + lngBillKey.ToString());
+                oCnK3.RunProc("Delete From ICStockBillEntry where FInterID=" + lngBillKey.ToString());
                 sReturn = "删除单据成功！";
-                ((ClsSqlHelper)oCnK3).Commit();
+                oCnK3.Commit();
                 return true;
             }
             catch (System.Exception ex)
             {
                 sReturn = ex.Message;
-                ((ClsSqlHelper)oCnK3).RollBack();
+                oCnK3.RollBack();
                 throw ex;
             }
         }
@@ -261,7 +261,7 @@ namespace DAL
                 {
                     SqlStr = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + EscapeSql(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();
                 }
-                oDataSet = ((ClsSqlHelper)oCnK3).RunProcReturn(SqlStr, "ICStockBill");
+                oDataSet = oCnK3.RunProcReturn(SqlStr, "ICStockBill");
                 if (oDataSet.Tables[0].Rows.Count != 0)
                 {
                     sReturn = "单号重复";
@@ -290,7 +290,7 @@ namespace DAL
                 ClsKf_SellOutBillSub_K3 oModel = new ClsKf_SellOutBillSub_K3();
 
                 // This lookup runs on oCn, not oCnK3, and reads only the first row returned.
-                DataSet ds=  ((ClsSqlHelper)oCn).RunProcReturn("exec h_p_Kf_SellOutInfoByBarCode '" + EscapeSql(sBarCode) + "'", "xt_xtgnb", ref ClsPub.sExeReturnInfo  );
+                DataSet ds=  oCn.RunProcReturn("exec h_p_Kf_SellOutInfoByBarCode '" + EscapeSql(sBarCode) + "'", "xt_xtgnb", ref ClsPub.sExeReturnInfo  );
                 // Returns null both when nothing matches and when the query gives no dataset;
                 // failures append their text to ClsPub.sExeReturnInfo instead of throwing.
                 if (ds == null || ds.Tables[0].Rows.Count == 0)
@@ -322,11 +322,11 @@ namespace DAL
         {
             try
             {
-                ((ClsSqlHelper)oCnK3).BeginTran();
-                ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBill  where FInterID=" + omodel.HInterID.ToString());
-                ((ClsSqlHelper)oCnK3).RunProc("EXEC h_p_Kf_SellOutBillSub_Insert_K3 " + omodel.HInterID.ToString()   + ",'" + EscapeSql(omodel.HBillNo) + "'");
+                oCnK3.BeginTran();
+                oCnK3.RunProc("Delete From ICStockBill  where FInterID=" + omodel.HInterID.ToString());
+                oCnK3.RunProc("EXEC h_p_Kf_SellOutBillSub_Insert_K3 " + omodel.HInterID.ToString()   + ",'" + EscapeSql(omodel.HBillNo) + "'");
 
-                ((ClsSqlHelper)oCnK3).RunProc("INSERT INTO ICStockBill (FInterID,FBillNo,FBrNo,FTranType,FCancellation " +
+                oCnK3.RunProc("INSERT INTO ICStockBill (FInterID,FBillNo,FBrNo,FTranType,FCancellation " +
                     "    ,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate " +
                     "    ,FSupplyID,FSaleStyle,FCheckDate,FConfirmDate " +
                     "    ,FFManagerID,FSManagerID,FBillerID,FConfirmer " +
@@ -341,16 +341,16 @@ namespace DAL
                     "  ,0,0,1,0,convert(varchar(10),getdate(),120)," + omodel.HSupID.ToString()   + ",101,Null,Null " +
                     " ," + omodel.HSecManagerID.ToString()   + "," + omodel.HKeeperID.ToString() + "," + omodel.FBillerID.ToString()   + ",0,null,null,null,null,null,null,0 " +
                     ",'',0,0,12530,83,0,0,'','','',"+ omodel.HDeptID.ToString()   +","+ omodel.HEmpID.ToString() +","+ omodel.HManagerID.ToString() +",0,0,0,'',0,0,0,0,getdate(),0)");
-                ((ClsSqlHelper)oCnK3).RunProc("UPDATE ICStockBill SET FUUID=NEWID() WHERE FInterID=" + omodel.HInterID.ToString());
+                oCnK3.RunProc("UPDATE ICStockBill SET FUUID=NEWID() WHERE FInterID=" + omodel.HInterID.ToString());
                
                 sReturn = "新增单据成功！";
-                ((ClsSqlHelper)oCnK3).Commit();
+                oCnK3.Commit();
                 return true;
             }
             catch (System.Exception ex)
             {
                 sReturn = ex.Message;
-                ((ClsSqlHelper)oCnK3).RollBack();
+                oCnK3.RollBack();
                 throw ex;
             }
         }

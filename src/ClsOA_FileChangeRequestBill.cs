@@ -194,7 +194,7 @@ namespace DAL
                     if (DModelColl[i].HSourceBillNo == "") continue;
 
                     //获得文件金额
-                    System.Data.DataSet Ds = ((ClsSqlHelper)oCn).RunProcReturn("Select HMoney from OA_FileBillMain Where HInterID=" + DModelColl[i].HSourceInterID.ToString() , "");
+                    System.Data.DataSet Ds = oCn.RunProcReturn("Select HMoney from OA_FileBillMain Where HInterID=" + DModelColl[i].HSourceInterID.ToString() , "");
                     // Row 0 is read without a count check, so a missing source bill raises an
                     // exception and is rethrown.
                     sReMoney = ClsPub.isDoule(Ds.Tables[0].Rows[0]["HMoney"]);
@@ -202,7 +202,7 @@ namespace DAL
 
                     // Sums amounts already recorded against the same source across the other
                     // change bills of this file, excluding lines already saved for this bill.
-                    Ds = ((ClsSqlHelper)oCn).RunProcReturn("select sum(b.HRelationMoney) HRelationMoney from OA_FileChangeRequestBillMain a INNER JOIN  OA_FileChangeRequestBillSub b on b.HInterID =a.HInterID where a.HFileInterID =" + omodel.HFileInterID + " and a.HInterID<>" + omodel.HInterID.ToString() + " and b.HSourceInterID =" + DModelColl[i].HSourceInterID.ToString(), "");
+                    Ds = oCn.RunProcReturn("select sum(b.HRelationMoney) HRelationMoney from OA_FileChangeRequestBillMain a INNER JOIN  OA_FileChangeRequestBillSub b on b.HInterID =a.HInterID where a.HFileInterID =" + omodel.HFileInterID + " and a.HInterID<>" + omodel.HInterID.ToString() + " and b.HSourceInterID =" + DModelColl[i].HSourceInterID.ToString(), "");
 
                     // A SUM query always returns one row, so this skip only matters if the query
                     // returns none; when nothing matches, the total comes back null.
@@ -225,7 +225,7 @@ namespace DAL
 
                 // HInnerBillNo is filled from the file's HFileNo only when that file bill exists;
                 // otherwise the current value is kept.
-                System.Data.DataSet Ds1 = ((ClsSqlHelper)oCn).RunProcReturn("Select HFileNo from OA_FileBillMain Where HInterID=" + omodel.HFileInterID.ToString(), "");
+                System.Data.DataSet Ds1 = oCn.RunProcReturn("Select HFileNo from OA_FileBillMain Where HInterID=" + omodel.HFileInterID.ToString(), "");
                 if (Ds1.Tables[0].Rows.Count > 0)
                 {
                     omodel.HInnerBillNo = Ds1.Tables[0].Rows[0]["HFileNo"].ToString().Trim();
@@ -263,10 +263,10 @@ namespace DAL
 
 
 
-                ((ClsSqlHelper)oCn).RunProc("update OA_FileChangeRequestBillSub set HCloseMan='" + SafeSql(sUser) + "',HEntryCloseDate='" + SafeSql(sDate) + "'  Where HCloseType=0 and HInterID=" + HInterID + " and HSourceInterID<>0");
-                ((ClsSqlHelper)oCn).RunProc("update OA_FileBillSub set HCloseMan1='" + SafeSql(sUser) + "',HEntryCloseDate1='" + SafeSql(sDate) + "',HCloseType1=1 where HInterID IN(Select a.HSourceInterID from OA_FileChangeRequestBillSub a Where a.HCloseType=0 and  a.HInterID=" + HInterID + " and a.HSourceInterID<>0)");
+                oCn.RunProc("update OA_FileChangeRequestBillSub set HCloseMan='" + SafeSql(sUser) + "',HEntryCloseDate='" + SafeSql(sDate) + "'  Where HCloseType=0 and HInterID=" + HInterID + " and HSourceInterID<>0");
+                oCn.RunProc("update OA_FileBillSub set HCloseMan1='" + SafeSql(sUser) + "',HEntryCloseDate1='" + SafeSql(sDate) + "',HCloseType1=1 where HInterID IN(Select a.HSourceInterID from OA_FileChangeRequestBillSub a Where a.HCloseType=0 and  a.HInterID=" + HInterID + " and a.HSourceInterID<>0)");
                 //更新文件单据状态
-                ((ClsSqlHelper)oCn).RunProc("update OA_FileBillMain set HBillStatus=4, HCloseMan='" + SafeSql(sUser) + "',HCloseDate='" + SafeSql(sDate) + "',HCloseType=1 where  HInterID IN(Select a.HSourceInterID from OA_FileChangeRequestBillSub a Where a.HCloseType=0 and  a.HInterID=" + HInterID + " and a.HSourceInterID<>0)");
+                oCn.RunProc("update OA_FileBillMain set HBillStatus=4, HCloseMan='" + SafeSql(sUser) + "',HCloseDate='" + SafeSql(sDate) + "',HCloseType=1 where  HInterID IN(Select a.HSourceInterID from OA_FileChangeRequestBillSub a Where a.HCloseType=0 and  a.HInterID=" + HInterID + " and a.HSourceInterID<>0)");
 
 
                 // The three updates run one after another with no shared transaction here, so a
@@ -305,9 +305,9 @@ namespace DAL
 
 
 
-                ((ClsSqlHelper)oCn).RunProc(" Update OA_FileChangeRequestBillMain set HChecker='" + SafeSql(sUser) + "',HCheckDate='" + SafeSql(sDate) + "' Where HInterID=" + lngBillKey.ToString());
+                oCn.RunProc(" Update OA_FileChangeRequestBillMain set HChecker='" + SafeSql(sUser) + "',HCheckDate='" + SafeSql(sDate) + "' Where HInterID=" + lngBillKey.ToString());
 
-                ((ClsSqlHelper)oCn).RunProc("exec h_p_OA_FileBill_Del " + HFileInterID.ToString());
+                oCn.RunProc("exec h_p_OA_FileBill_Del " + HFileInterID.ToString());
                 // The bill is stamped as checked before h_p_OA_FileBill_Del runs with the file
                 // bill ID, and the stamp is not undone if that procedure fails.
                 sReturn = "";

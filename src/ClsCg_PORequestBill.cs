@@ -56,7 +56,7 @@ namespace DAL
             try
             {
                 DataSet oDs;
-                oDs = oCn.RunProcReturn("Select * from " + ("Cg_PORequestBillMain") + " Where " + ("HInterID") + "=" + lngBillKey.ToString(), "Cg_PORequestBillMain");
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HInterID=" + lngBillKey.ToString(), "Cg_PORequestBillMain");
                 // If the header is missing, nothing is changed, and omodel and DetailColl keep the
                 // previous request.
                 if (oDs.Tables[0].Rows.Count == 0)
@@ -102,7 +102,7 @@ namespace DAL
 
                 DataSet oDs2;
                 // The query has no ORDER BY, so line order follows the database.
-                oDs2 = oCn.RunProcReturn("Select * from " + ("Cg_PORequestBillSub") + " Where " + ("HInterID") + "=" + lngBillKey.ToString(), "Cg_PORequestBillSub");
+                oDs2 = oCn.RunProcReturn("Select * from " + MvarItemKeySub + " Where HInterID=" + lngBillKey.ToString(), "Cg_PORequestBillSub");
 
                 // Clearing prevents lines of a previously shown request from remaining.
                 DetailColl.Clear();

@@ -24,8 +24,8 @@ namespace DAL
 
             // The list shows only rows with HStopflag 0, ordered by HItemID. The Chinese aliases
             // serve as column captions.
-            SQLName = "Select HItemID,HNumber 工种代码,HName 工种 from " + (MvarItemKey) +
-                " where " + ("HStopflag") + "=0 Order by HItemID ";
+            SQLName = "Select HItemID,HNumber 工种代码,HName 工种 from " + MvarItemKey +
+                " where HStopflag=0 Order by HItemID ";
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace DAL
             try
             {
                 // The id is compared as a quoted string literal.
-                oDs = oCn.RunProcReturn("Select * from " + (MvarItemKey) + " Where " + ("HItemID") +
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID" +
                     "='" + sItemID + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 // When no row matches, this returns false and omodel keeps the previous work type.
                 if (oDs.Tables[0].Rows.Count == 0) return false;
@@ -65,7 +65,7 @@ namespace DAL
             {
                 // A null code is searched as empty. Single quotes are doubled to keep the literal
                 // intact.
-                oDs = oCn.RunProcReturn("Select * from " + (MvarItemKey) + " Where " + ("HNumber") +
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber" +
                     "='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (oDs.Tables[0].Rows.Count == 0) return false;
                 return GetInfo(oDs);

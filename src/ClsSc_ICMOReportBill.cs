@@ -62,7 +62,7 @@ namespace DAL
             try
             {
                 DataSet oDs;
-                oDs = oCn.RunProcReturn("Select * from " + ("Sc_ICMOReportBillMain") + " Where " + ("HInterID") + "=" + lngBillKey.ToString(), "Sc_ICMOReportBillMain");
+                oDs = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HInterID=" + lngBillKey.ToString(), "Sc_ICMOReportBillMain");
                 // When no header is found, the method returns before touching omodel or
                 // DetailColl, so both still hold the previously shown bill.
                 if (oDs.Tables[0].Rows.Count == 0)
@@ -109,7 +109,7 @@ namespace DAL
 
                 DataSet oDs2;
                 // The query has no ORDER BY, so line order is whatever the database returns.
-                oDs2 = oCn.RunProcReturn("Select * from " + ("Sc_ICMOReportBillSub") + " Where " + ("HInterID") + "=" + lngBillKey.ToString(), "Sc_ICMOReportBillSub");
+                oDs2 = oCn.RunProcReturn("Select * from " + MvarItemKeySub + " Where HInterID=" + lngBillKey.ToString(), "Sc_ICMOReportBillSub");
 
                 // Clearing first keeps lines from a previously shown bill out of the list.
                 DetailColl.Clear();

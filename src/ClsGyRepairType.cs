@@ -187,19 +187,19 @@ namespace DAL
                                 "Insert into " + MvarItemKey + "  " +
                                 "(HNumber,HName,HHelpCode,HShortNumber,HParentID,HLevel,HEndFlag,HStopflag,HRemark)" +
                                  "  Values('" +
-                                                    SqlText(((ClsGy_Base_Model)oModel).HNumber) + "','" +
-                                                    SqlText(((ClsGy_Base_Model)oModel).HName) + "','" +
-                                                    SqlText(((ClsGy_Base_Model)oModel).HHelpCode) + "','" +
-                                                    SqlText(((ClsGy_Base_Model)oModel).HShortNumber) + "'," +
-                                                    ((ClsGy_Base_Model)oModel).HParentID.ToString() + "," +
-                                                    ((ClsGy_Base_Model)oModel).HLevel.ToString() + "," +
-                                                    Convert.ToString(((ClsGy_Base_Model)oModel).HEndFlag == true ? 1 : 0) + "," +
-                                                    Convert.ToString(((ClsGy_Base_Model)oModel).HStopflag == true ? 1 : 0) + ",'" +
-                                                    SqlText(((ClsGy_Base_Model)oModel).HRemark) + "')"
+                                                    SqlText(oModel.HNumber) + "','" +
+                                                    SqlText(oModel.HName) + "','" +
+                                                    SqlText(oModel.HHelpCode) + "','" +
+                                                    SqlText(oModel.HShortNumber) + "'," +
+                                                    oModel.HParentID.ToString() + "," +
+                                                    oModel.HLevel.ToString() + "," +
+                                                    Convert.ToString(oModel.HEndFlag == true ? 1 : 0) + "," +
+                                                    Convert.ToString(oModel.HStopflag == true ? 1 : 0) + ",'" +
+                                                    SqlText(oModel.HRemark) + "')"
                                                       , ref ClsPub.sExeReturnInfo);
 
                  // Marks the parent as non-leaf once a child exists beneath it.
-                 this.oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + ((ClsGy_Base_Model)oModel).HParentID + "", ref ClsPub.sExeReturnInfo);
+                 this.oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID + "", ref ClsPub.sExeReturnInfo);
 
                 this.oCn.Commit();
                 return true;
@@ -225,24 +225,24 @@ namespace DAL
 
                 this.oCn.RunProc(
                   "Update " + MvarItemKey + " set " +
-                  " HNumber='" + SqlText(((ClsGy_Base_Model)oModel).HNumber) + "'," +
-                  "HName='" + SqlText(((ClsGy_Base_Model)oModel).HName) + "'," +
-                  "HShortNumber='" + SqlText(((ClsGy_Base_Model)oModel).HShortNumber) + "'," +
-                  "HHelpCode='" + SqlText(((ClsGy_Base_Model)oModel).HHelpCode) + "'," +
-                  "HLevel=" + ((ClsGy_Base_Model)oModel).HLevel.ToString() + "," +
-                  "HParentID=" + ((ClsGy_Base_Model)oModel).HParentID.ToString() + "," +
-                  "HEndflag=" + Convert.ToString(((ClsGy_Base_Model)oModel).HEndFlag == true ? 1 : 0) + "," +
-                  "HStopflag=" + Convert.ToString(((ClsGy_Base_Model)oModel).HStopflag == true ? 1 : 0) + "," +
-                  "HRemark= '" + SqlText(((ClsGy_Base_Model)oModel).HRemark) + "'" +
+                  " HNumber='" + SqlText(oModel.HNumber) + "'," +
+                  "HName='" + SqlText(oModel.HName) + "'," +
+                  "HShortNumber='" + SqlText(oModel.HShortNumber) + "'," +
+                  "HHelpCode='" + SqlText(oModel.HHelpCode) + "'," +
+                  "HLevel=" + oModel.HLevel.ToString() + "," +
+                  "HParentID=" + oModel.HParentID.ToString() + "," +
+                  "HEndflag=" + Convert.ToString(oModel.HEndFlag == true ? 1 : 0) + "," +
+                  "HStopflag=" + Convert.ToString(oModel.HStopflag == true ? 1 : 0) + "," +
+                  "HRemark= '" + SqlText(oModel.HRemark) + "'" +
                   " Where HItemID=" + sItemID + "", ref ClsPub.sExeReturnInfo);
 
                 // The trailing dots keep the rewrite to child codes under the old prefix. Example:
                 // old 01 to new 02 changes 01.05 to 02.05 but leaves 011. HOldNumber must be set
                 // to the pre-edit code before this call.
-                this.oCn.RunProc("exec h_p_Gy_UpdateNumber '" + MvarItemKey + "','" + SqlText(((ClsGy_Base_Model)oModel).HNumber) + ".','" + SqlText(HOldNumber) + ".'", ref ClsPub.sExeReturnInfo);
+                this.oCn.RunProc("exec h_p_Gy_UpdateNumber '" + MvarItemKey + "','" + SqlText(oModel.HNumber) + ".','" + SqlText(HOldNumber) + ".'", ref ClsPub.sExeReturnInfo);
                 // Only the new parent is marked non-leaf; a former parent left with no children
                 // keeps HEndflag=0.
-                this.oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + ((ClsGy_Base_Model)oModel).HParentID + "", ref ClsPub.sExeReturnInfo);
+                this.oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID + "", ref ClsPub.sExeReturnInfo);
 
                 this.oCn.Commit();
                 return true;
@@ -270,7 +270,7 @@ namespace DAL
                 Ds = this.oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HStopflag=0 and HNumber='" + SqlText(sCode) + "' and HItemID<>" + sItemID + "", base.MvarItemKey, ref ClsPub.sExeReturnInfo);
                 // With no match the model is left untouched; a match overwrites oModel.HItemID.
                 if (Ds.Tables[0].Rows.Count == 0) return false;
-                ((ClsGy_Base_Model)oModel).HItemID = Convert.ToInt64(Ds.Tables[0].Rows[0]["HItemID"]);
+                oModel.HItemID = Convert.ToInt64(Ds.Tables[0].Rows[0]["HItemID"]);
                 return true;
             }
             catch (Exception e)

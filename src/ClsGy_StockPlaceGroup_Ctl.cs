@@ -62,21 +62,21 @@ namespace DAL
                                 "Insert into " + MvarItemKey + "  " +
                                 "(HNumber,HName,HHelpCode,HShortNumber,HParentID,HLevel,HEndFlag,HStopflag,HWHID,HRemark)" +
                                  "  Values('" +
-                                                    SqlText(((ClsGy_Base_Model)oModel).HNumber) + "','" +
-                                                    SqlText(((ClsGy_Base_Model)oModel).HName) + "','" +
-                                                    SqlText(((ClsGy_Base_Model)oModel).HHelpCode) + "','" +
-                                                    SqlText(((ClsGy_Base_Model)oModel).HShortNumber) + "'," +
-                                                    ((ClsGy_Base_Model)oModel).HParentID.ToString() + "," +
-                                                    ((ClsGy_Base_Model)oModel).HLevel.ToString() + "," +
-                                                    Convert.ToString(((ClsGy_Base_Model)oModel).HEndFlag == true ? 1 : 0) + "," +
-                                                    Convert.ToString(((ClsGy_Base_Model)oModel).HStopflag == true ? 1 : 0) + "," +
+                                                    SqlText(oModel.HNumber) + "','" +
+                                                    SqlText(oModel.HName) + "','" +
+                                                    SqlText(oModel.HHelpCode) + "','" +
+                                                    SqlText(oModel.HShortNumber) + "'," +
+                                                    oModel.HParentID.ToString() + "," +
+                                                    oModel.HLevel.ToString() + "," +
+                                                    Convert.ToString(oModel.HEndFlag == true ? 1 : 0) + "," +
+                                                    Convert.ToString(oModel.HStopflag == true ? 1 : 0) + "," +
                                                     oModel.HWHID.ToString() + ",'" +
-                                                    SqlText(((ClsGy_Base_Model)oModel).HRemark) + "')"
+                                                    SqlText(oModel.HRemark) + "')"
                                                       , ref ClsPub.sExeReturnInfo);
 
                  // Adding a child makes its parent a non-leaf node. With HParentID 0 this matches
                  // no row unless a record has HItemID 0.
-                 this.oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + ((ClsGy_Base_Model)oModel).HParentID + "", ref ClsPub.sExeReturnInfo);
+                 this.oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID + "", ref ClsPub.sExeReturnInfo);
 
                 this.oCn.Commit();
                 return true;
@@ -104,26 +104,26 @@ namespace DAL
 
                 this.oCn.RunProc(
                   "Update " + MvarItemKey + " set " +
-                  " HNumber='" + SqlText(((ClsGy_Base_Model)oModel).HNumber) + "'," +
-                  "HName='" + SqlText(((ClsGy_Base_Model)oModel).HName) + "'," +
-                  "HShortNumber='" + SqlText(((ClsGy_Base_Model)oModel).HShortNumber) + "'," +
-                  "HHelpCode='" + SqlText(((ClsGy_Base_Model)oModel).HHelpCode) + "'," +
-                  "HLevel=" + ((ClsGy_Base_Model)oModel).HLevel.ToString() + "," +
-                  "HParentID=" + ((ClsGy_Base_Model)oModel).HParentID.ToString() + "," +
-                  "HEndflag=" + Convert.ToString(((ClsGy_Base_Model)oModel).HEndFlag == true ? 1 : 0) + "," +
-                  "HStopflag=" + Convert.ToString(((ClsGy_Base_Model)oModel).HStopflag == true ? 1 : 0) + "," +
+                  " HNumber='" + SqlText(oModel.HNumber) + "'," +
+                  "HName='" + SqlText(oModel.HName) + "'," +
+                  "HShortNumber='" + SqlText(oModel.HShortNumber) + "'," +
+                  "HHelpCode='" + SqlText(oModel.HHelpCode) + "'," +
+                  "HLevel=" + oModel.HLevel.ToString() + "," +
+                  "HParentID=" + oModel.HParentID.ToString() + "," +
+                  "HEndflag=" + Convert.ToString(oModel.HEndFlag == true ? 1 : 0) + "," +
+                  "HStopflag=" + Convert.ToString(oModel.HStopflag == true ? 1 : 0) + "," +
                   "HWHID=" + oModel.HWHID.ToString() + "," +
-                  "HRemark= '" + SqlText(((ClsGy_Base_Model)oModel).HRemark) + "'" +
+                  "HRemark= '" + SqlText(oModel.HRemark) + "'" +
                   " Where HItemID=" + sItemID + "", ref ClsPub.sExeReturnInfo);
 
                 // Both codes get a trailing dot so the procedure matches only codes under the old
                 // prefix. Example: old 01 to new 02 matches 01.05 but not 011. HOldNumber must
                 // hold the code before the edit; if null it becomes an empty string and is passed
                 // as ".".
-                this.oCn.RunProc("exec h_p_Gy_UpdateNumber '" + MvarItemKey + "','" + SqlText(((ClsGy_Base_Model)oModel).HNumber) + ".','" + SqlText(HOldNumber) + ".'", ref ClsPub.sExeReturnInfo);
+                this.oCn.RunProc("exec h_p_Gy_UpdateNumber '" + MvarItemKey + "','" + SqlText(oModel.HNumber) + ".','" + SqlText(HOldNumber) + ".'", ref ClsPub.sExeReturnInfo);
                 // Runs after the row update so the parent named by the new HParentID is the one
                 // marked non-leaf; the previous parent keeps its flag.
-                this.oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + ((ClsGy_Base_Model)oModel).HParentID + "", ref ClsPub.sExeReturnInfo);
+                this.oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID + "", ref ClsPub.sExeReturnInfo);
 
                 this.oCn.Commit();
                 return true;
@@ -150,7 +150,7 @@ namespace DAL
                 // as its own match.
                 Ds = this.oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HStopflag=0 and HNumber='" + SqlText(sCode) + "' and HItemID<>" + sItemID + "", base.MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (Ds.Tables[0].Rows.Count == 0) return false;
-                ((ClsGy_Base_Model)oModel).HItemID = Convert.ToInt64(Ds.Tables[0].Rows[0]["HItemID"]);
+                oModel.HItemID = Convert.ToInt64(Ds.Tables[0].Rows[0]["HItemID"]);
                 return true;
             }
             catch (Exception e)

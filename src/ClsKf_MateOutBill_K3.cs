@@ -57,8 +57,8 @@ namespace DAL
         {
             try
             {
-                // UserId stays 0 here, so a modified bill always stores 0 as FBillerID.
-                long UserId = 0;
+                // The maker shown by ShowBill is kept as FBillerID; 0 when no K3 user has that name.
+                long UserId = ClsPub.isLong(oCnK3.RunProcReturn("select isnull(max(fuserid),0) from t_User where fname=@HMaker", "t_User", ref ClsPub.sExeReturnInfo, oCnK3.CreatePara("@HMaker", omodel.HMaker ?? "")).Tables[0].Rows[0][0]);
                 oCnK3.BeginTran();
                 // Modify works by deleting the header and entries and then inserting them again
                 // under the same FInterID. Both steps run in one transaction, so a failure
@@ -68,10 +68,10 @@ namespace DAL
                 omodel.HInterID = lngBillKey;
                 // Values are concatenated into the SQL text. Only the text fields go through
                 // SqlText; numeric and ID fields are inserted as they are.
-                oCnK3.RunProc("Insert Into ICStockBill (FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FVchInterID,FROB,FHookStatus,Fdate,Fuse,FCheckDate,FFManagerID,FSManagerID,FBillerID,FAcctID,FMultiCheckLevel1,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4,FMultiCheckDate5,FMultiCheckDate6,FPurposeID,FWBINTERID,FSelTranType,FBackFlushed,FDeptID,FManageType,FPrintCount)  values(" + omodel.HInterID + ",'" + SqlText(omodel.HBillNo) + "','0'," + BillType + ",0,0,1,0,"+omodel.HRedBlueFlag+",0,'" + omodel.HDate.ToShortDateString() + "','" + SqlText(omodel.HUse) + "',null," + omodel.HSecManagerID + "," + omodel.HKeeperID + "," + UserId + "," + omodel.HAcctID + ",null,null,null,null,null,null,null," + omodel.HPurposeID + ",0,0,0," + omodel.HDeptID + ",0,0) ");
+                oCnK3.RunProc("Insert Into ICStockBill (FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FVchInterID,FROB,FHookStatus,Fdate,Fuse,FCheckDate,FFManagerID,FSManagerID,FBillerID,FAcctID,FMultiCheckLevel1,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4,FMultiCheckDate5,FMultiCheckDate6,FPurposeID,FWBINTERID,FSelTranType,FBackFlushed,FDeptID,FManageType,FPrintCount)  values(" + omodel.HInterID + ",'" + SqlText(omodel.HBillNo) + "','0'," + BillType + ",0,0,1,0,"+omodel.HRedBlueFlag+",0,'" + omodel.HDate.ToShortDateString() + "','" + SqlText(omodel.HUse) + "',null," + omodel.HSecManagerID + "," + omodel.HKeeperID + "," + UserId + "," + omodel.HAcctID + ",null,null,null,null,null,null,null," + omodel.HPurposeID + ",0,85,0," + omodel.HDeptID + ",0,0) ");
                 foreach (ClsKf_MateOutBillSub_K3 oKf_MateOutBillSub in DetailColl)
                 {
-                    oCnK3.RunProc("Insert into ICStockBillEntry  (FInterID,FEntryID,FBrNo,FItemID,FAuxPropID,FBatchNo,FQtyMust,FQty,FReProduceType,FCostOBJID,FCostObjGroupID,FUnitID,FAuxQtyMust,Fauxqty,FSecCoefficient,FSecQty,FAuxPlanPrice,FPlanAmount,Fauxprice,Famount,FBomInterID,Fnote,FKFDate,FKFPeriod,FPeriodDate,FSCStockID,FDCSPID,FOperSN,FOperID,FSNListID,FSourceBillNo,FSourceTranType,FSourceInterId,FSourceEntryID,FICMOBillNo,FICMOInterID,FPPBomEntryID,FInStockID,FIsVMI,FEntrySupply,FCostCenterID,FPlanMode,FMTONo,FPositionNo,FItemSize,FItemSuite,FDiscardID) values(" + omodel.HInterID + "," + oKf_MateOutBillSub.HEntryID + ",'0'," + oKf_MateOutBillSub.HMaterID + ",0,'" + SqlText(oKf_MateOutBillSub.HBatchNo) + "'," + oKf_MateOutBillSub.HQtyMust + "," + oKf_MateOutBillSub.HQty + ",0,0,0," + oKf_MateOutBillSub.HUnitID + "," + oKf_MateOutBillSub.HQtyMust + ","+oKf_MateOutBillSub.HQty +","+oKf_MateOutBillSub.HSecUnitRate +",0,0,0," + oKf_MateOutBillSub.HPrice + "," + oKf_MateOutBillSub.HMoney + ",0,'"+SqlText(oKf_MateOutBillSub.HRemark) +"'," + "null" + ",0," + "null" + "," +oKf_MateOutBillSub.HWHID  +",0,0,0,0,'"+SqlText(oKf_MateOutBillSub.HSourceBillNo) +"','"+SqlText(oKf_MateOutBillSub.HSourceBillType)  +"',"+oKf_MateOutBillSub.HSourceInterID + ","+oKf_MateOutBillSub.HSourceEntryID +",'',"+oKf_MateOutBillSub.HSourceInterID + ","+oKf_MateOutBillSub.HSourceEntryID +",0,0,0,0,14036,'','','','',0 )" + "");
+                    oCnK3.RunProc("Insert into ICStockBillEntry  (FInterID,FEntryID,FBrNo,FItemID,FAuxPropID,FBatchNo,FQtyMust,FQty,FReProduceType,FCostOBJID,FCostObjGroupID,FUnitID,FAuxQtyMust,Fauxqty,FSecCoefficient,FSecQty,FAuxPlanPrice,FPlanAmount,Fauxprice,Famount,FBomInterID,Fnote,FKFDate,FKFPeriod,FPeriodDate,FSCStockID,FDCSPID,FOperSN,FOperID,FSNListID,FSourceBillNo,FSourceTranType,FSourceInterId,FSourceEntryID,FICMOBillNo,FICMOInterID,FPPBomEntryID,FInStockID,FIsVMI,FEntrySupply,FCostCenterID,FPlanMode,FMTONo,FPositionNo,FItemSize,FItemSuite,FDiscardID) values(" + omodel.HInterID + "," + oKf_MateOutBillSub.HEntryID + ",'0'," + oKf_MateOutBillSub.HMaterID + ",0,'" + SqlText(oKf_MateOutBillSub.HBatchNo) + "'," + oKf_MateOutBillSub.HQtyMust + "," + oKf_MateOutBillSub.HQty + ",1059,0,0," + oKf_MateOutBillSub.HUnitID + "," + oKf_MateOutBillSub.HQtyMust + ","+oKf_MateOutBillSub.HQty +","+oKf_MateOutBillSub.HSecUnitRate +",0,0,0," + oKf_MateOutBillSub.HPrice + "," + oKf_MateOutBillSub.HMoney + ",0,'"+SqlText(oKf_MateOutBillSub.HRemark) +"'," + "null" + ",0," + "null" + "," +oKf_MateOutBillSub.HWHID  +",0,0,0,0,'"+SqlText(oKf_MateOutBillSub.HSourceBillNo) +"','"+SqlText(oKf_MateOutBillSub.HSourceBillType)  +"',"+oKf_MateOutBillSub.HSourceInterID + ","+oKf_MateOutBillSub.HSourceEntryID +",'" + SqlText(oKf_MateOutBillSub.HICMOBillNo) + "',"+oKf_MateOutBillSub.HICMOInterID + ","+oKf_MateOutBillSub.HSourceEntryID +",0,0,0,0,14036,'','','','',0 )" + "");
                 }
                 // This must run after every entry row is inserted, because it reads the rows just
                 // written under this FInterID.
@@ -150,15 +150,13 @@ namespace DAL
                 // is not rolled back if the save fails later.
                 omodel.HInterID = 10000000 + ClsPub.isLong(oDs.Tables[0].Rows[0][0]);
                 oCnK3.BeginTran();
-                // The bill number is stored with "-1" appended, so the number kept differs from
-                // HBillNo. ModifyBill writes HBillNo without the suffix.
-                oCnK3.RunProc("Insert Into ICStockBill (FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FVchInterID,FROB,FHookStatus,Fdate,Fuse,FCheckDate,FFManagerID,FSManagerID,FBillerID,FAcctID,FMultiCheckLevel1,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4,FMultiCheckDate5,FMultiCheckDate6,FPurposeID,FWBINTERID,FSelTranType,FBackFlushed,FDeptID,FManageType,FPrintCount)  values(" + omodel.HInterID + ",'" + SqlText(omodel.HBillNo) + "-1','0'," + BillType + ",0,0,1,0,"+omodel.HRedBlueFlag+",0,'" + omodel.HDate.ToShortDateString() + "','" + SqlText(omodel.HUse) + "',null," + omodel.HSecManagerID + "," + omodel.HKeeperID + "," + UserId + "," + omodel.HAcctID + ",null,null,null,null,null,null,null," + omodel.HPurposeID + ",0,85,0," + omodel.HDeptID + ",0,0) ");
+                oCn.BeginTran();
+                oCnK3.RunProc("Insert Into ICStockBill (FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FVchInterID,FROB,FHookStatus,Fdate,Fuse,FCheckDate,FFManagerID,FSManagerID,FBillerID,FAcctID,FMultiCheckLevel1,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4,FMultiCheckDate5,FMultiCheckDate6,FPurposeID,FWBINTERID,FSelTranType,FBackFlushed,FDeptID,FManageType,FPrintCount)  values(" + omodel.HInterID + ",'" + SqlText(omodel.HBillNo) + "','0'," + BillType + ",0,0,1,0,"+omodel.HRedBlueFlag+",0,'" + omodel.HDate.ToShortDateString() + "','" + SqlText(omodel.HUse) + "',null," + omodel.HSecManagerID + "," + omodel.HKeeperID + "," + UserId + "," + omodel.HAcctID + ",null,null,null,null,null,null,null," + omodel.HPurposeID + ",0,85,0," + omodel.HDeptID + ",0,0) ");
 
                 foreach (ClsKf_MateOutBillSub_K3 oKf_MateOutBillSub in DetailColl)
                 {
-                    // This differs from the entry insert in ModifyBill: FReProduceType is 1059
-                    // here, and the production order number and ID come from the line rather than
-                    // from the source fields.
+                    // FReProduceType is 1059, and the production order number and ID come from
+                    // the line, as in ModifyBill.
                     oCnK3.RunProc("Insert into ICStockBillEntry  (FInterID,FEntryID,FBrNo,FItemID,FAuxPropID,FBatchNo,FQtyMust,FQty,FReProduceType,FCostOBJID,FCostObjGroupID,FUnitID,FAuxQtyMust,Fauxqty,FSecCoefficient,FSecQty,FAuxPlanPrice,FPlanAmount,Fauxprice,Famount,FBomInterID,Fnote,FKFDate,FKFPeriod,FPeriodDate,FSCStockID,FDCSPID,FOperSN,FOperID,FSNListID,FSourceBillNo,FSourceTranType,FSourceInterId,FSourceEntryID,FICMOBillNo,FICMOInterID,FPPBomEntryID,FInStockID,FIsVMI,FEntrySupply,FCostCenterID,FPlanMode,FMTONo,FPositionNo,FItemSize,FItemSuite,FDiscardID) values(" + omodel.HInterID + "," + oKf_MateOutBillSub.HEntryID + ",'0'," + oKf_MateOutBillSub.HMaterID + ",0,'" + SqlText(oKf_MateOutBillSub.HBatchNo) + "'," + oKf_MateOutBillSub.HQtyMust + "," + oKf_MateOutBillSub.HQty + ",1059,0,0," + oKf_MateOutBillSub.HUnitID + "," + oKf_MateOutBillSub.HQtyMust + "," + oKf_MateOutBillSub.HQty + "," + oKf_MateOutBillSub.HSecUnitRate + ",0,0,0," + oKf_MateOutBillSub.HPrice + "," + oKf_MateOutBillSub.HMoney + ",0,'"+SqlText(oKf_MateOutBillSub .HRemark) +"'," + "null" + ",0," + "null" + "," + oKf_MateOutBillSub.HWHID + ",0,0,0,0,'" + SqlText(oKf_MateOutBillSub.HSourceBillNo) + "','" + SqlText(oKf_MateOutBillSub.HSourceBillType) + "'," + oKf_MateOutBillSub.HSourceInterID + "," + oKf_MateOutBillSub.HSourceEntryID + ",'" + SqlText(oKf_MateOutBillSub.HICMOBillNo) +"',"+oKf_MateOutBillSub.HICMOInterID +","+oKf_MateOutBillSub.HSourceEntryID +",0,0,0,0,14036,'','','','',0 )" + "");
 
                 }
@@ -177,8 +175,8 @@ namespace DAL
                 {
                     if (oKf_MateOutBillSub.HRequestInterID != 0)
                     {
-                        // This runs only for lines with a non-zero HRequestInterID. It goes
-                        // through oCn, not oCnK3, so RollBack on oCnK3 does not cover this insert.
+                        // This runs only for lines with a non-zero HRequestInterID, in oCn's
+                        // transaction, which is rolled back with oCnK3's.
                         oCn.RunProc("insert into KF_K3MOSQ values(" + omodel.HInterID + "," + oKf_MateOutBillSub.HEntryID + "," + oKf_MateOutBillSub.HRequestInterID + "," + oKf_MateOutBillSub.HRequestEntryID + ")");
                     }
                 }
@@ -199,6 +197,7 @@ namespace DAL
                             if (ClsPub.isDoule(oDs.Tables[0].Rows[0]["hmoqty"]) > ClsPub.isDoule(oDs.Tables[0].Rows[0]["hsqqty"]))
                             {
                                 oCnK3.RollBack();
+                                oCn.RollBack();
                                 sReturn = "关联数量超出，id：" + oKf_MateOutBillSub.HRequestInterID;
                                 return false;
                             }
@@ -208,12 +207,14 @@ namespace DAL
                 
                 sReturn = "新增单据成功！";
                 oCnK3.Commit();
+                oCn.Commit();
                 return true;
             }
             catch (Exception ex)
             {
                 sReturn = ex.Message;
                 oCnK3.RollBack();
+                oCn.RollBack();
                 return false;
             }
         }
@@ -290,7 +291,7 @@ namespace DAL
                     oKf_MateOutBillSub.HPropertyID = ClsPub.isLong(oDs4.Tables[0].Rows[i]["FAuxPropID"].ToString());
                     oKf_MateOutBillSub.HUnitID = ClsPub.isLong(oDs4.Tables[0].Rows[i]["FUnitID"].ToString());
                     oKf_MateOutBillSub.HSecUnitRate = ClsPub.isDoule(oDs4.Tables[0].Rows[i]["FSecCoefficient"].ToString());
-                    oKf_MateOutBillSub.HWHID = ClsPub.isLong(oDs4.Tables[0].Rows[i]["FDCStockID"].ToString());
+                    oKf_MateOutBillSub.HWHID = ClsPub.isLong(oDs4.Tables[0].Rows[i]["FSCStockID"].ToString());
                     oKf_MateOutBillSub.HSCWHID = ClsPub.isLong(oDs4.Tables[0].Rows[i]["FSCStockID"].ToString());
                     oKf_MateOutBillSub.HRemark = oDs4.Tables[0].Rows[i]["FNote"].ToString().Trim();
                     oKf_MateOutBillSub.HQty = ClsPub.isDoule(oDs4.Tables[0].Rows[i]["FQty"].ToString());
@@ -355,10 +356,10 @@ namespace DAL
             }
             catch (Exception ex)
             {
-                // On error this returns false, the same value as "not a duplicate". Callers must
-                // check sReturn to tell the two apart.
+                // On error this returns true, as a duplicate does, so an unchecked number is not
+                // taken as free; sReturn carries the message.
                 sReturn = ex.Message;
-                return false;
+                return true;
             }
         }
 
@@ -374,9 +375,11 @@ namespace DAL
             try
             {
                 // The header and its entry rows are deleted, and on failure the exception is
-                // thrown again after rollback.
+                // thrown again after rollback. Between the two, the request lines the entries
+                // point to are recounted without this bill.
                 oCnK3.BeginTran();
                 oCnK3.RunProc("Delete From  icstockbill where FInterID=" + lngBillKey);
+                oCnK3.RunProc("EXEC h_p_Kf_MateOutBillRelationQty_K3 " + lngBillKey);
                 oCnK3.RunProc("Delete From ICStockBillEntry where FInterID=" + lngBillKey);
                 sReturn = "删除单据成功！";
                 oCnK3.Commit();

@@ -303,10 +303,10 @@ namespace DAL
             catch (System.Exception ex)
             {
 
-                // A query error returns false, the same result as "not a duplicate". Callers can
-                // only tell the two apart by reading sReturn.
+                // A query error returns true, as a duplicate does, so an unchecked number is not
+                // taken as free; sReturn carries the message.
                 sReturn = ex.Message;
-                return false;
+                return true;
             }
         }
         /// <summary>

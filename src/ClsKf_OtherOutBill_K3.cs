@@ -333,7 +333,7 @@ namespace DAL
              catch (Exception e)
              {
                  sReturn = e.Message;
-                 return false;
+                 return true;
              }
          }
 

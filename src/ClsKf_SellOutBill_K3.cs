@@ -275,10 +275,10 @@ namespace DAL
             }
             catch (System.Exception ex)
             {
-                // A query failure returns false, the same as "not duplicated", so callers must
-                // check sReturn to tell the two apart.
+                // A query failure returns true, as a duplicate does, so an unchecked number is
+                // not taken as free; sReturn carries the message.
                 sReturn = ex.Message;
-                return false;
+                return true;
             }
 
         }

@@ -80,11 +80,11 @@ namespace DAL
             }
             catch (System.Exception Err)
             {
-                // An exception returns false, the same value as "no duplicate"; check sReturn to
-                // tell the two apart.
+                // An exception returns true, as a duplicate does, so an unchecked number is not
+                // taken as free; sReturn carries the message.
                 sReturn = Err.Message;
 
-                return false;
+                return true;
             }
         }
 

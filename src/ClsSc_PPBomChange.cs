@@ -346,11 +346,11 @@ namespace DAL
             }
             catch (System.Exception Err)
             {
-                // On error this returns false, which callers see as "not duplicate"; only sReturn
-                // carries the failure message.
+                // On error this returns true, as a duplicate does, so an unchecked number is not
+                // taken as free; sReturn carries the failure message.
                 sReturn = Err.Message;
 
-                return false;
+                return true;
             }
         }
         #endregion

@@ -155,7 +155,7 @@ namespace DAL
                                 + " VALUES "
                                 + "(" + omodel.HInterID + ",'" + Fun_SqlStr(omodel.HBillNo) + "','0',"
                                 + omodel.HBillType + ",0,0,0,1,0,'" + omodel.HDate.ToShortDateString() + "',"
-                                + omodel.HSupplyID + ",Null," + omodel.HFManagerID + "," + omodel.HManagerID + "," + omodel.HBillerID + ","
+                                + omodel.HSupplyID + ",Null," + omodel.HFManagerID + "," + omodel.HSManagerID + "," + omodel.HBillerID + ","
                                 + omodel.HDeptID + ",0,Null,Null,Null,Null"
                                 + ",Null,0,Null,'',0,"
                                 + "0,0," + omodel.HManagerID + "," + omodel.HEmpID + ",'"

@@ -46,7 +46,19 @@ namespace SqlServerStandIn
 
         public override int ExecuteNonQuery() => Ready().ExecuteNonQuery();
         public override object ExecuteScalar() => Ready().ExecuteScalar();
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) => Ready().ExecuteReader(behavior);
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
+        {
+            var cmd = Ready();
+            if (cmd.Transaction == null || !cmd.CommandText.StartsWith(TSql.DirtyRead))
+                return cmd.ExecuteReader(behavior);
+            // MariaDB keeps a transaction's isolation level to its end, so a with (nolock) read in a
+            // transaction runs on a connection of its own, which sees every transaction's rows.
+            var side = new MySqlCommand(cmd.CommandText, connection.Inner.Clone());
+            foreach (MySqlParameter p in cmd.Parameters)
+                side.Parameters.Add(p.Clone());
+            side.Connection.Open();
+            return side.ExecuteReader(behavior | CommandBehavior.CloseConnection);
+        }
 
         // Copies the rewritten text in, and the transaction: the one set here, else the connection's open
         // one (MySqlConnector refuses a command without it); a finished transaction is dropped.

@@ -20,6 +20,7 @@ namespace SqlServerStandIn
         private static readonly Regex Literal = new Regex(@"('(?:[^']|'')*')", Opt);
         // with (nolock): reads what other transactions have not committed yet
         private static readonly Regex NoLock = new Regex(@"\s*\bwith\s*\(\s*nolock\s*\)", Opt);
+        internal const string DirtyRead = "set session tx_isolation='READ-UNCOMMITTED'; ";
 
         private static readonly (Regex, string)[] Functions =
         {
@@ -54,7 +55,7 @@ namespace SqlServerStandIn
             }
             sql = string.Concat(parts);
             if (dirty)
-                sql = "set session tx_isolation='READ-UNCOMMITTED'; " + sql.TrimEnd().TrimEnd(';')
+                sql = DirtyRead + sql.TrimEnd().TrimEnd(';')
                     + "; set session tx_isolation=@@global.tx_isolation";
             return sql;
         }

@@ -283,12 +283,13 @@ namespace DAL.Tests
 
             ClsKf_MateOutBill_K3 oShow = new ClsKf_MateOutBill_K3();
             Assert.True(oShow.ShowBill(lngID, ref sReturn));
-            Assert.Equal(oBill.omodel.HBillNo + "-1", oShow.omodel.HBillNo);
+            Assert.Equal(oBill.omodel.HBillNo, oShow.omodel.HBillNo);
             Assert.Equal("use", oShow.omodel.HUse);
             Assert.Equal("tester", oShow.omodel.HMaker);
             Assert.Equal(2, oShow.DetailColl.Count);
             Assert.Equal(4, oShow.DetailColl[1].HQty);
             Assert.Equal(77, oShow.DetailColl[1].HICMOInterID);
+            Assert.Equal(4, oShow.DetailColl[1].HWHID);
             Assert.True(oShow.IsExistBillNo(ref sReturn, oShow.omodel.HBillNo, Add, 0));
             Assert.False(oShow.IsExistBillNo(ref sReturn, oShow.omodel.HBillNo, Modify, lngID));
 
@@ -296,9 +297,27 @@ namespace DAL.Tests
             oShow.DetailColl[1].HQty = 6;
             Assert.True(oShow.ModifyBill(lngID, ref sReturn), sReturn);
             Assert.Equal(9, Relation(lngRequest));
+            Assert.Equal(85, ClsPub.isLong(K3Row("select FSelTranType from ICStockBill where FInterID=" + lngID)[0]));
+            // and keeps its maker, warehouse and production order
+            ClsKf_MateOutBill_K3 oAgain = new ClsKf_MateOutBill_K3();
+            Assert.True(oAgain.ShowBill(lngID, ref sReturn));
+            Assert.Equal("tester", oAgain.omodel.HMaker);
+            Assert.Equal(4, oAgain.DetailColl[1].HWHID);
+            Assert.Equal(77, oAgain.DetailColl[1].HICMOInterID);
             Assert.True(oShow.DeleteBill(lngID, ref sReturn));
             Assert.Null(K3Row("select FInterID from ICStockBillEntry where FInterID=" + lngID));
+            Assert.Equal(0, Relation(lngRequest));
             Assert.False(oShow.ShowBill(lngID, ref sReturn));
+        }
+
+        [Fact]
+        public void OtherInHeaderOf122KeepsTheStorekeeper()
+        {
+            long lngID = NextID();
+            ClsKf_OtherInBillMain_K3 oMain = new ClsKf_OtherInBillMain_K3 { HInterID = lngID, HBillNo = DbTest.NewCode("OI"), HBillType = "10",
+                HDate = new DateTime(2026, 3, 1), HSManagerID = 5, HManagerID = 6 };
+            DbTest.RunK3(K3_BaseFun.Fun_GetAddBillMainSQL_OtherIn(oMain, "12.2"));
+            Assert.Equal(5, ClsPub.isLong(K3Row("select FSManagerID from ICStockBill where FInterID=" + lngID)[0]));
         }
 
         [Fact]
@@ -314,6 +333,7 @@ namespace DAL.Tests
             Assert.False(oOver.AddBill(ref sReturn));
             Assert.Equal("关联数量超出，id：" + lngRequest, sReturn);
             Assert.Null(K3Row("select FInterID from ICStockBill where FInterID=" + oOver.omodel.HInterID));
+            Assert.Empty(DbTest.Query("select HMOInterID from KF_K3MOSQ where HMOInterID=" + oOver.omodel.HInterID).Rows);
             Assert.Equal(4, Relation(lngRequest));
 
             // so is a change beyond it, and the bill stays as it was
